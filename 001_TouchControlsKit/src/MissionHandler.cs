@@ -1,0 +1,216 @@
+/*
+ * Fills the mission panel for the current level. The level number and time limit are written from
+ * StaticVariables, and the level's target list is read from LevelData. Each target becomes an icon
+ * row labelled "X count", except score targets, which only set a line of text. Rows from an
+ * earlier build are destroyed before new ones are made. The build runs from both OnEnable and
+ * Start, and a static Instance points to this handler while it is enabled.
+ */
+using UnityEngine;
+using System.Collections.Generic;
+using UnityEngine.UI;
+
+public class MissionHandler : MonoBehaviour
+{
+	public GameObject _MissionObj;
+	public Transform _parentObj;
+	public Text _SetScoreText;
+
+	public Text _txtLVLNo;
+	public Text _txtTime;
+	public Text _txtCollect;
+
+	public static MissionHandler Instance;
+	public Sprite[] _spriteObj;
+
+	List<GameObject> _MissionList = new List<GameObject> ();
+
+	void Awake ()
+	{
+		Instance = this;
+	}
+
+	void OnDisable ()
+	{
+		// This uses Unity's object-to-bool conversion, and it clears the static reference
+		// whichever handler is being disabled.
+		if (Instance) {
+			Instance = null;
+		}
+	}
+
+	void OnEnable ()
+	{
+		if (Instance == null) {
+			Instance = this;
+		}
+		GetObjectFromLevelDataAndCreateObj ();
+	}
+
+	// Use this for initialization
+	void Start ()
+	{
+		GetObjectFromLevelDataAndCreateObj ();
+	}
+
+	void GetObjectFromLevelDataAndCreateObj ()
+	{
+		if (_MissionList != null) {
+			DestroyMissionObj ();
+		}
+
+		SetLevelNoAndTime ();
+		// LevelData.Instance must already be set when this runs, or the read throws.
+		List<LevelTargets> list = LevelData.Instance._targetsList;
+		// Both text lines are cleared first. Each one is filled again only if a matching target,
+		// or a dog-chase level, is found below.
+		_SetScoreText.text = string.Empty;
+		_txtCollect.text = string.Empty;
+		for (int i = 0; i < list.Count; i++) {						
+			// Each level state picks a fixed slot in _spriteObj. The highest slot used is 29, so
+			// the array needs at least 30 sprites once a shield target appears. States that match
+			// no branch add nothing.
+			if (list [i].mState == e_LEVELSTATE.FRAME_AND_PAINTING_COUNT) {
+				InstanciateObj (_spriteObj [3], list [i]._iCount);				
+			} else if (list [i].mState == e_LEVELSTATE.BOUNCING_COUNT) {
+				InstanciateObj (_spriteObj [0], list [i]._iCount);								
+			} else if (list [i].mState == e_LEVELSTATE.CAT_TOY_COUNT) {
+				InstanciateObj (_spriteObj [13], list [i]._iCount);								
+			} else if (list [i].mState == e_LEVELSTATE.HIT_TYPE_COUNT) {
+				// A hit-type target has no row of its own and expands into one row per object type
+				// it lists. Each row shows that type's own count.
+				List<LevelTargetType> list2 = list [i]._targetType;
+				for (int i2 = 0; i2 < list2.Count; i2++) {
+					switch (list2 [i2].mState) {
+					case e_OBJECT_TYPE.POPCORN_COUNT:					
+						InstanciateObj (_spriteObj [5], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.KNIFE_COUNT:
+						InstanciateObj (_spriteObj [6], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.CATNIP_COUNT:
+						InstanciateObj (_spriteObj [7], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.BALL_COUNT:
+						// Plain balls and balls of wool share the same icon.
+						case e_OBJECT_TYPE.BALL_WOOL_COUNT:
+						InstanciateObj (_spriteObj [10], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.ZENROVIO_COUNT:
+						InstanciateObj (_spriteObj [11], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.MAGIC_BOOK_COUNT:
+						InstanciateObj (_spriteObj [12], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.THROWABLE_COUNT:
+						InstanciateObj (_spriteObj [15], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.ROTATING_OBJECT_COUNT:
+						InstanciateObj (_spriteObj [16], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.DEVIL_COUNT:
+						InstanciateObj (_spriteObj [17], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.ANGEL_COUNT:
+						InstanciateObj (_spriteObj [18], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.FAN_COUNT:
+						InstanciateObj (_spriteObj [19], list2 [i2]._iCount);
+						break;
+						case e_OBJECT_TYPE.SHEILD_COUNT:
+						InstanciateObj (_spriteObj [29], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.CAULDRON_COUNT:
+						InstanciateObj (_spriteObj [20], list2 [i2]._iCount);
+						break;
+
+					case e_OBJECT_TYPE.VC_CAKE_COUNT:
+						InstanciateObj (_spriteObj [21], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.CACTUS_COUNT:
+						InstanciateObj (_spriteObj [22], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.TORNADO_COUNT:
+						InstanciateObj (_spriteObj [23], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.DRAGON_COUNT:
+						InstanciateObj (_spriteObj [24], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.BENGAL_CAT_COUNT:
+						InstanciateObj (_spriteObj [25], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.BALL_OF_WATER_COUNT:
+						InstanciateObj (_spriteObj [26], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.CANDLE_COUNT:
+						InstanciateObj (_spriteObj [27], list2 [i2]._iCount);
+						break;
+					case e_OBJECT_TYPE.WASHING_MACHINE_POPCORN_COUNT:
+						InstanciateObj (_spriteObj [28], list2 [i2]._iCount);
+						break;
+					}
+				}
+			}else if (list [i].mState == e_LEVELSTATE.ACCURACY_COUNT) {
+				InstanciateObj (_spriteObj [4], list [i]._iCount);
+			} else if (list [i].mState == e_LEVELSTATE.COIN_LEFTOVER_COUNT) {
+				InstanciateObj (_spriteObj [14], list [i]._iCount);
+			} else if (list [i].mState == e_LEVELSTATE.SCORE_COUNT) {
+				// A score goal does not add a row. It only fills the score sentence.
+				SetScore (list [i]._iCount);
+			} else if (list [i].mState == e_LEVELSTATE.COLLIDE) {
+				InstanciateObj (_spriteObj [2], list [i]._iCount);
+			} else if (list [i].mState == e_LEVELSTATE.COLLECT_COIN) {
+				InstanciateObj (_spriteObj [8], list [i]._iCount);
+			} else if (list [i].mState == e_LEVELSTATE.BOUNCING) {
+				InstanciateObj (_spriteObj [1], list [i]._iCount);
+			}
+		}
+		// Dog-chase levels get one extra row with a fixed text in place of a count. It goes into
+		// _MissionList so the next rebuild destroys it too.
+		if (StaticVariables._bIsDogChaseLevel) {
+			_txtCollect.text = "* Hit all following objects to complete level.";
+			GameObject _obj = Instantiate (_MissionObj) as GameObject;
+			_obj.GetComponent<Image> ().sprite = _spriteObj [9];
+			_obj.transform.SetParent (_parentObj);
+			_obj.SetActive (true);
+			_obj.transform.GetChild (0).GetComponent<Text> ().text = "Escape from dog";
+			_MissionList.Add (_obj);
+		}		
+	}
+
+	void DestroyMissionObj ()
+	{
+		// Destroy only takes effect at the end of the frame, so the destroyed rows stay visible
+		// until then.
+		for (int i = _MissionList.Count - 1; i >= 0; i--) {
+			Destroy (_MissionList [i]);
+		}
+	}
+
+	void InstanciateObj (Sprite _img, int Count)
+	{
+		// The instruction line is set whenever at least one row exists.
+		_txtCollect.text = "* Hit all following objects to complete level.";
+		GameObject _obj = Instantiate (_MissionObj) as GameObject;
+		_obj.GetComponent<Image> ().sprite = _img;
+		// The row's root Image takes the icon. The row's first child must carry a Text, which
+		// shows the count, for example "X 3".
+		_obj.transform.parent = _parentObj;
+		_obj.SetActive (true);
+		_obj.transform.GetChild (0).GetComponent<Text> ().text = "X " + Count;
+		_MissionList.Add (_obj);
+	}
+
+	void SetScore (int score)
+	{
+		_SetScoreText.text = "* Score " + score + " points by hitting all objects.";
+	}
+
+	void SetLevelNoAndTime ()
+	{
+		_txtLVLNo.text = string.Empty + StaticVariables._iCurrentLevel;
+		// The limit in seconds is split into minutes and seconds, each padded to two digits. For
+		// 135 seconds, 135 / 60 = 2.25 gives "02" and 135 % 60 = 15 gives "15", so the text reads
+		// "02 : 15".
+		_txtTime.text = string.Empty + ((int)(StaticVariables._fTimerForLevels / 60f)).ToString ("00") + " : " + Mathf.FloorToInt (StaticVariables._fTimerForLevels % 60f).ToString ("00");
+	}
+}

@@ -1,0 +1,23 @@
+/*
+ * Lists the cat's animation states, with None as zero and the default.
+ */
+using UnityEngine;
+
+public enum e_CAT_ANIMATION_TYPE
+{
+	None,
+	Idle,
+	Walk_Front,
+	Walk_Back,
+	Run,
+	Attack,
+	Eat,
+	Sit,
+	Jump,
+	ScratchPole,
+	ScratchPoleStand,
+	Sad,
+	Happy,
+	Bath,
+	Smell,
+}
