@@ -12,16 +12,16 @@ public class BackButtonScript : MonoBehaviour
     // Update is called once per frame
 	void Update ()
 	{
-	
+		if (Input.GetKeyDown (KeyCode.Escape)) OnBackButtonClick ();
 	}
 
 	void OnBackButtonClick ()
 	{
-		if (StaticVariables.mCurrentScene == e_SCENE_STATE.MAIN_MENU) {
+		if (StaticVariables.mCurrentScene == e_SCENE_STATE.Menu) {
 			MenuPageHandler.Instance.OnButtonClick (StaticVariables._backButtonString);
-		} else if (StaticVariables.mCurrentScene == e_SCENE_STATE.LEVEL_SELECTION) {
+		} else if (StaticVariables.mCurrentScene == e_SCENE_STATE.LevelSelection) {
 			LevelSelectionManager.Instance.OnButtonClick (StaticVariables._backButtonString);
-		} else if (StaticVariables.mCurrentScene == e_SCENE_STATE.LEVEL_SELECTED_PLAY_GAME) {
+		} else if (StaticVariables.mCurrentScene == e_SCENE_STATE.Gameplay) {
 			UIHandler.Instance.OnButtonClick (StaticVariables._backButtonString);
 		} 
 	}

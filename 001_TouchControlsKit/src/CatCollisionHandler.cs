@@ -213,6 +213,9 @@ public class CatCollisionHandler : MonoBehaviour
 				} else if (_col.gameObject.tag == "SwimmingPool" && !StaticVariables._bIsDogChaseLevel) {
 						_FoodTrigger = _col;
 						UIHandler.Instance.onEnableSwimmingBtn();
+				} else if (_col.gameObject.tag == "BathTub" && !StaticVariables._bIsDogChaseLevel) {
+						_FoodTrigger = _col;
+						UIHandler.Instance.onEnableBathCatBtn ();
 				} else if (_col.gameObject.tag == "Coin") {
 						int coinCount = PlayerPrefs.GetInt(StaticVariables._sTotalCoins) + 10;
 						PlayerPrefs.SetInt(StaticVariables._sTotalCoins, coinCount);
@@ -267,6 +270,9 @@ public class CatCollisionHandler : MonoBehaviour
 				} else if (_col.gameObject.tag == "SwimmingPool") {
 						_FoodTrigger = _col;
 						UIHandler.Instance.OnDisableSwimming();
+				} else if (_col.gameObject.tag == "BathTub") {
+						_FoodTrigger = _col;
+						UIHandler.Instance.OnDisableBathCatBtn ();
 				} else if (_col.gameObject.tag == "RotateSwing") {
 						_FoodTrigger = _col;
 						UIHandler.Instance.OnDisableCatRotation();
@@ -294,9 +300,10 @@ public class CatCollisionHandler : MonoBehaviour
 								SoundManager.Insatnce.OnHitSound();
 						}
 						// If the object is not of Grp_90 then do all the counters add and data record
-						if (objID.getScoreForObjectType () != 0) {
-								UIHandler.Instance.OnScoreIncrement (objID.getScoreForObjectType (), string.Empty);
-								LevelData.Instance.OnScoreIncrement (objID.getScoreForObjectType ());
+						int _score = objID.getScoreForObjectType ();
+						if (_score != 0) {
+								UIHandler.Instance.OnScoreIncrement (_score, string.Empty);
+								LevelData.Instance.OnScoreIncrement (_score);
 
 								if (MapHandler.Instance) {
 										MapHandler.Instance.CheckForDestroyedObjects (_obj);
@@ -366,21 +373,21 @@ public class CatCollisionHandler : MonoBehaviour
 						SoundManager.Insatnce.StopLoopClip();
 				}
 				switch (StaticVariables.mCatAnimationType) {
-						case e_CAT_ANIMATION_TYPE.CATANIM_EAT_TYPE:
+						case e_CAT_ANIMATION_TYPE.Eat:
 								LevelData.Instance.OnEatFinish ();
 								LevelData.Instance.OnScoreIncrement (100);
 								UIHandler.Instance.OnScoreIncrement (100, "Food");
 								break;
-						case e_CAT_ANIMATION_TYPE.CATANIM_SCRATCH_POLE_TYPE:
-						case e_CAT_ANIMATION_TYPE.CATANIM_SCRATCH_LOW_POLE_TYPE:
+						case e_CAT_ANIMATION_TYPE.ScratchPoleStand:
+						case e_CAT_ANIMATION_TYPE.ScratchPole:
 								LevelData.Instance.OnScratchPoleFinish ();
 								LevelData.Instance.OnScoreIncrement(125);
 								UIHandler.Instance.OnScoreIncrement(125, "Scratch Pole");
 								CatController.Instance.CatControllerResetPosition(_catResetPos);
 								break;
-						case e_CAT_ANIMATION_TYPE.CATANIM_FLOWER_POT_TYPE:
+						case e_CAT_ANIMATION_TYPE.Sit:
 								if (StaticVariables.mGameState == e_GAME_STATE.GAME_STATE_OBJFALL) {
-										StaticVariables.mGameState = e_GAME_STATE.GAME_STATE_PLAY;
+										StaticVariables.mGameState = e_GAME_STATE.GamePlay;
 										transform.parent = null;
 										CatController.Instance.CatControllerResetPosition (_catResetPos);
 
@@ -390,7 +397,7 @@ public class CatCollisionHandler : MonoBehaviour
 								}
 								break;
 						case e_CAT_ANIMATION_TYPE.CATANIM_SWIM_TYPE:
-								StaticVariables.mGameState = e_GAME_STATE.GAME_STATE_PLAY;
+								StaticVariables.mGameState = e_GAME_STATE.GamePlay;
 								transform.parent = null;
 								CatController.Instance.CatControllerResetPosition(_catResetPos);
 								
@@ -404,7 +411,7 @@ public class CatCollisionHandler : MonoBehaviour
 								}
 								break;
 						case e_CAT_ANIMATION_TYPE.CATANIM_WSING_TYPE:
-								StaticVariables.mGameState = e_GAME_STATE.GAME_STATE_PLAY;
+								StaticVariables.mGameState = e_GAME_STATE.GamePlay;
 								transform.parent = null;
 								CatController.Instance.CatControllerResetPosition(_catResetPos);
 								
@@ -421,7 +428,7 @@ public class CatCollisionHandler : MonoBehaviour
 								break;
 						case e_CAT_ANIMATION_TYPE.CATANIM_FRIDGE_TYPE:
 								Debug.Log("FRIDGE OPEN");
-								StaticVariables.mGameState = e_GAME_STATE.GAME_STATE_PLAY;
+								StaticVariables.mGameState = e_GAME_STATE.GamePlay;
 								transform.parent = null;
 								
 								LevelData.Instance.OnScoreIncrement(120);
@@ -431,7 +438,7 @@ public class CatCollisionHandler : MonoBehaviour
 				}
 				Debug.Log("Change to idle");
 				_WaitingTimeEnableObjectID = null;
-				CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.CATANIM_IDLE_NRML);
+				CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.Idle);
 		}
 
 		// Eat object and score updation, behaviour, particle and animation
@@ -452,7 +459,7 @@ public class CatCollisionHandler : MonoBehaviour
 				
 				transform.position = Ovject.transform.position;
 				transform.rotation = Ovject.transform.rotation;
-				CatAnimationController.Instance.ChangeAnimationForCat(e_CAT_ANIMATION_TYPE.CATANIM_EAT_TYPE);
+				CatAnimationController.Instance.ChangeAnimationForCat(e_CAT_ANIMATION_TYPE.Eat);
 				iTween.ScaleTo(Object, iTween.Hash("scale", Vector3.zero, "time", _fFoodEatTime, "easetype", iTween.EaseType.linear));
 				if (CameraRotationHandler.Instance){
 						CameraRotationHandler.Instance.SetEatRotation();
@@ -460,7 +467,7 @@ public class CatCollisionHandler : MonoBehaviour
 
 				// Eat play sound
 				if (SoundManager.Insatnce) {
-						SoundManager.Insatnce.PlayLoopEffect(e_LEVELSTATE.LEVELSTATE_EAT);
+						SoundManager.Insatnce.PlayLoopEffect(e_LEVELSTATE.Eat_Food);
 				}
 		}
 
@@ -481,7 +488,7 @@ public class CatCollisionHandler : MonoBehaviour
 				
 				transform.position = Ovject.transform.position;
 				transform.rotation = Ovject.transform.rotation;
-				CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.CATANIM_SCRATCH_LOW_POLE_TYPE);
+				CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.ScratchPole);
 				if (CameraRotationHandler.Instance){
 						CameraRotationHandler.Instance.SetScratchPoleRotation();
 				}
@@ -511,7 +518,7 @@ public class CatCollisionHandler : MonoBehaviour
 				transform.parent = Object.transform;
 				transform.position = Ovject.transform.position;
 				transform.rotation = Ovject.transform.rotation;
-				CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.CATANIM_IDLE_NRML); // Sitting animation
+				CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.Sit); // Sitting animation
 				GameObject lidObject = objectID._childrenObjects[1];
 				if (CameraRotationHandler.Instance){
 						CameraRotationHandler.Instance.SetWashingMachineRotation(lidObject.transform);
@@ -523,7 +530,7 @@ public class CatCollisionHandler : MonoBehaviour
 				
 				// Water sound
 				if (SoundManager.Insatnce) {
-						SoundManager.Insatnce.PlayLoopEffect(e_LEVELSTATE.LEVELSTATE_LAUNDRY);
+						SoundManager.Insatnce.PlayLoopEffect(e_LEVELSTATE.WashingMachine);
 				}
 
 				_WaitingTimeEnableObjectID.EnableWaitingTimer();
@@ -579,7 +586,7 @@ public class CatCollisionHandler : MonoBehaviour
 				GameObject cameraRotate = objectID._childrenObjects[2];
 				transform.position = Ovject.transform.position;
 				transform.rotation = Ovject.transform.rotation;
-				CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.CATANIM_FLOWER_POT_TYPE);	// Sitting animation
+				CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.Sit);	// Sitting animation
 				if (CameraRotationHandler.Instance){
 						CameraRotationHandler.Instance.SetCatBathRotation(cameraRotate.transform);
 				}
@@ -611,7 +618,7 @@ public class CatCollisionHandler : MonoBehaviour
 
 				//Swimming and water sound
 				if(SoundManager.Insatnce){
-						SoundManager.Insatnce.PlayLoopEffect(e_LEVELSTATE.LEVELSTATE_SWIM);
+						SoundManager.Insatnce.PlayLoopEffect(e_LEVELSTATE.SwimmingPool);
 				}
 				if (MapHandler.Instance) {
 						MapHandler.Instance.CheckForDestroyedObjects(swimmingPool);

@@ -108,7 +108,7 @@ public class CatController : MonoBehaviour
 	void Update ()
 	{
 		if ((_controller == null && !isRigidBodyBased) || (isRigidBodyBased && _rigidBody == null) ||
-			!mb_IsCharacterControlEnabled || StaticVariables.mGameState != e_GAME_STATE.PLAY) {
+			!mb_IsCharacterControlEnabled || StaticVariables.mGameState != e_GAME_STATE.GamePlay) {
 			return;
 		}
 
@@ -149,19 +149,19 @@ public class CatController : MonoBehaviour
 		if (_fVertical > 0.75f) {
 			mb_IsMovingBack = false;
 			mb_IsRunning = true;
-			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.RUN);
+			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.Run);
 		} else if (_fVertical < -0.1f) {
 			mb_IsMovingBack = true;
 			mb_IsRunning = false;
-			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.BACK);
+			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.Walk_Back);
 		} else if (_fVertical > 0.1f || _fHorizontal != 0.0f) {
 			mb_IsMovingBack = false;
 			mb_IsRunning = false;
-			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.WALK);
+			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.Walk_Front);
 		} else if (_bIsAttack) {
-			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.ATTACK);
+			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.Attack);
 		} else if (_bIsGrounded) {
-			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.IDLE);
+			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.Idle);
 		}
 
 		SmoothMovement ();
@@ -284,7 +284,7 @@ public class CatController : MonoBehaviour
 	void ApplyJump ()
 	{
 		if (_bIsJump && _bIsGrounded) {
-			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.JUMP);
+			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.Jump);
 			_fVerticalJumpSpeed = Mathf.Sqrt (_fJumpHeight * _fGravity * 2.0f);
 		}
 
@@ -302,7 +302,7 @@ public class CatController : MonoBehaviour
 
 		if (_bIsAttack) {
 			_fIsAttackTimer = 0.25f;
-			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.ATTACK);
+			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.Attack);
 		}
 	}
 
@@ -313,6 +313,6 @@ public class CatController : MonoBehaviour
 	}
 
 	void InvokeCatWalk(){
-		CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.WALK);
+		CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.Walk_Front);
 	}
 }

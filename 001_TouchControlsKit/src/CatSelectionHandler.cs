@@ -91,7 +91,7 @@ public class CatSelectionHandler : MonoBehaviour
             return;
         switch (StaticVariables.mMenuState)
         {
-            case e_MENUSTATE.SelectionScreen:
+            case e_MENUSTATE.CatSelection:
                 if (_btnStr.Equals("Cat") && mCatSelectionState != e_CatSelectionState.Cat)
                 {
                     StaticVariables.mMenuState = e_MENUSTATE.None;
@@ -377,7 +377,7 @@ public class CatSelectionHandler : MonoBehaviour
         }
 
         CheckForCatPurchasedOrNot();
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
     }
     void SetSelectedCatInCenterOnStart()
     {
@@ -398,13 +398,13 @@ public class CatSelectionHandler : MonoBehaviour
         _Cats[(_iSelectedCat - 1)].GetComponent<Animator>().SetTrigger("Idle");
         CheckForCatNextAndPrevVisibility();
         CheckForCatPurchasedOrNot();
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
     }
     void OnNextCatClick()
     {
         if (_iSelectedCat >= StaticVariables._iTotalCat)
             return;
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         _iSelectedCat += 1;
         isTouchEnabled = false;
         _Cats[(_iSelectedCat - 1)].SetActive(true);
@@ -462,7 +462,7 @@ public class CatSelectionHandler : MonoBehaviour
         _iSelectedCat -= 1;
         isTouchEnabled = false;
         _Cats[(_iSelectedCat - 1)].SetActive(true);
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         iTween.MoveTo(_Cats[(_iSelectedCat)], iTween.Hash("path", iTweenPath.GetPathReversed("RightToCenter"), "time", _fCatMovementSpeed / 1.65f
             , "orienttopath", true, "easetype", iTween.EaseType.linear));
         iTween.MoveTo(_Cats[(_iSelectedCat - 1)], iTween.Hash("path", iTweenPath.GetPathReversed("CenterToLeft"), "time", _fCatMovementSpeed,
@@ -544,7 +544,7 @@ public class CatSelectionHandler : MonoBehaviour
     }
     void EnableCatSelectionStateAfterDelay()
     {
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
     }
     public void OnFBConnectInAppSuccess(eBUTTON_CALL_STATE mState, string _status)
     {
@@ -558,7 +558,7 @@ public class CatSelectionHandler : MonoBehaviour
         }
 
         PlayerPrefs.SetString(StaticVariables._sUnlockedCatDetails, sTempStr);
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         CheckForCatPurchasedOrNot();
         SetCurrentCatValuesAfterAnimation();
         if (AchivementHandler.Instance)
@@ -572,7 +572,7 @@ public class CatSelectionHandler : MonoBehaviour
         int _iCatCost = getCoinReqForCat();
         if (_iCatCost > PlayerPrefs.GetInt(StaticVariables._sTotalCoins))
         {
-            StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+            StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
             LevelSelectionManager.Instance.OnButtonClick("Store");
             return;
         }
@@ -589,7 +589,7 @@ public class CatSelectionHandler : MonoBehaviour
         }
 
         PlayerPrefs.SetString(StaticVariables._sUnlockedCatDetails, sTempStr);
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         CheckForCatPurchasedOrNot();
         SetCurrentCatValuesAfterAnimation();
         if (AchivementHandler.Instance)
@@ -637,7 +637,7 @@ public class CatSelectionHandler : MonoBehaviour
     }
     void OnHatUpgradeClick()
     {
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         SetSelectedHat();
         CheckForHatBuyButton();
     }
@@ -645,7 +645,7 @@ public class CatSelectionHandler : MonoBehaviour
     {
         if (currentHat >= 5)
             return;
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         currentHat++;
         SetSelectedHat();
         CheckForHatNextPrevButton();
@@ -668,7 +668,7 @@ public class CatSelectionHandler : MonoBehaviour
 
         if (currentHat <= 0)
             return;
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         currentHat--;
         SetSelectedHat();
         CheckForHatNextPrevButton();
@@ -722,7 +722,7 @@ public class CatSelectionHandler : MonoBehaviour
         int _iHatCost = getCoinReqForHat();
         if (_iHatCost > PlayerPrefs.GetInt(StaticVariables._sTotalCoins))
         {
-            StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+            StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
             LevelSelectionManager.Instance.OnButtonClick("Store");
             return;
         }
@@ -739,7 +739,7 @@ public class CatSelectionHandler : MonoBehaviour
         }
 
         PlayerPrefs.SetString(StaticVariables._sCatCapUnlock, sTempStr);
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         CheckForHatBuyButton();
         if (AchivementHandler.Instance)
         {
@@ -773,7 +773,7 @@ public class CatSelectionHandler : MonoBehaviour
 
     void OnGlassUpgradeClick()
     {
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         SetSelectedGlass();
         CheckForGlassBuyButton();
     }
@@ -781,7 +781,7 @@ public class CatSelectionHandler : MonoBehaviour
     {
         if (currentGlass >= 5)
             return;
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         currentGlass++;
         SetSelectedGlass();
         CheckForGlassNextPrevButton();
@@ -804,7 +804,7 @@ public class CatSelectionHandler : MonoBehaviour
 
         if (currentGlass <= 0)
             return;
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         currentGlass--;
         SetSelectedGlass();
         CheckForGlassNextPrevButton();
@@ -858,7 +858,7 @@ public class CatSelectionHandler : MonoBehaviour
         int _iGlassCost = getCoinReqForGlass();
         if (_iGlassCost > PlayerPrefs.GetInt(StaticVariables._sTotalCoins))
         {
-            StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+            StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
             LevelSelectionManager.Instance.OnButtonClick("Store");
             return;
         }
@@ -875,7 +875,7 @@ public class CatSelectionHandler : MonoBehaviour
         }
 
         PlayerPrefs.SetString(StaticVariables._sCatGlassUnlock, sTempStr);
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         CheckForGlassBuyButton();
         if (AchivementHandler.Instance)
         {
@@ -907,7 +907,7 @@ public class CatSelectionHandler : MonoBehaviour
     }
     void OnTieUpgradeClick()
     {
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         SetSelectedTie();
         CheckForTieBuyButton();
     }
@@ -915,7 +915,7 @@ public class CatSelectionHandler : MonoBehaviour
     {
         if (currentTie >= 5)
             return;
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         currentTie++;
         SetSelectedTie();
         CheckForTieNextPrevButton();
@@ -938,7 +938,7 @@ public class CatSelectionHandler : MonoBehaviour
 
         if (currentTie <= 0)
             return;
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         currentTie--;
         SetSelectedTie();
         CheckForTieNextPrevButton();
@@ -992,7 +992,7 @@ public class CatSelectionHandler : MonoBehaviour
         int _iTieCost = getCoinReqForTie();
         if (_iTieCost > PlayerPrefs.GetInt(StaticVariables._sTotalCoins))
         {
-            StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+            StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
             LevelSelectionManager.Instance.OnButtonClick("Store");
             return;
         }
@@ -1009,7 +1009,7 @@ public class CatSelectionHandler : MonoBehaviour
         }
 
         PlayerPrefs.SetString(StaticVariables._sCatTieUnlock, sTempStr);
-        StaticVariables.mMenuState = e_MENUSTATE.SelectionScreen;
+        StaticVariables.mMenuState = e_MENUSTATE.CatSelection;
         CheckForTieBuyButton();
         if (AchivementHandler.Instance)
         {

@@ -39,7 +39,7 @@ public class CatTouchSwipeControl : MonoBehaviour
 			_vStartTouchPos = Vector3.zero;
 			_vEndTouchPos = Vector3.zero;
 			isTouch = false;
-			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.DANCE);
+			CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.ScratchPoleStand);
 		}
 	}
 }

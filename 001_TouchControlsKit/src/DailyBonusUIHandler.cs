@@ -99,7 +99,7 @@ public class DailyBonusUIHandler : MonoBehaviour
 
 	public void OnClaimClick ()
 	{
-		StaticVariables.mMenuState = e_MENUSTATE.SWITCHING;
+		StaticVariables.mMenuState = e_MENUSTATE.None;
 
 		Invoke ("CheckDailyBonus", 0.65f);
 	}
@@ -156,7 +156,7 @@ public class DailyBonusUIHandler : MonoBehaviour
 	{
 		StartCoroutine (gameObject.GetComponent<MenuPopUpEffects> ().OnExitAnimation ());
 
-		StaticVariables.mMenuState = e_MENUSTATE.PLAY;
+		StaticVariables.mMenuState = e_MENUSTATE.Menu;
 		MenuPageHandler.Instance.onDailyBonusClaim ();
 	}
 }

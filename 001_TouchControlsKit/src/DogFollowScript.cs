@@ -44,7 +44,7 @@ public class DogFollowScript : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if (_bIsStartFollowingCat && _CatObj && StaticVariables.mGameState == e_GAME_STATE.PLAY) {
+		if (_bIsStartFollowingCat && _CatObj && StaticVariables.mGameState == e_GAME_STATE.GamePlay) {
 
 			if (_CatObj.transform.position.y < 0) {
 				_movepos = _CatObj.transform.position;
@@ -81,12 +81,12 @@ public class DogFollowScript : MonoBehaviour
 
 	void OnTriggerEnter (Collider other)
 	{
-		if (StaticVariables.mGameState != e_GAME_STATE.PLAY) {
+		if (StaticVariables.mGameState != e_GAME_STATE.GamePlay) {
 			return;
 		}
 
 		if (other.transform.tag == "Player") {
-			StaticVariables.mGameState = e_GAME_STATE.FAILED;
+			StaticVariables.mGameState = e_GAME_STATE.LevelFailed;
 			ChangeDogAnimation (2);
 			UIHandler.Instance.ShowLevelFailed ();
 		}

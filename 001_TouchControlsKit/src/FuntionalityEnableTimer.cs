@@ -40,13 +40,13 @@ public class FuntionalityEnableTimer : MonoBehaviour {
 		float fillAmount = 0;
 		float LobbyArrowTime = 0;
 		switch (_RefClass.mObjectType) {
-			case e_OBJECT_TYPE.OBJECT_WASHING_MACHINE :
+			case e_OBJECT_TYPE.WAshingMachine :
 				LobbyArrowTime = StaticVariables._fWashingMachineWaitingTime ;
 				break;
-			case e_OBJECT_TYPE.OBJECT_SPINNING_WHEEL :
+			case e_OBJECT_TYPE.RotatingWheel :
                 	LobbyArrowTime = StaticVariables._fRotatingObjWaitingTime;
 					break;
-			case e_OBJECT_TYPE.OBJECT_FOODSWIPE :
+			case e_OBJECT_TYPE.ScratchPole :
 				LobbyArrowTime = StaticVariables._fSwipeWaitingTime;
 				break;
 

@@ -45,9 +45,9 @@ public class LevelCharacterRotationHandler : MonoBehaviour {
 	void Update()
 	{
 		if (isCheckForLF) {
-			if (StaticVariables.mGameState == e_GAME_STATE.STATE_GAME) {
+			if (StaticVariables.mGameState == e_GAME_STATE.GamePlay) {
 				// Eating and wounded are the only animations allowed while a check is running.
-				if (StaticVariables.mCatAnimationType != e_CAT_ANIMATION_TYPE.CAT_ANIM_EAT && StaticVariables.mCatAnimationType != e_CAT_ANIMATION_TYPE.CAT_ANIM_WOUNDED) {
+				if (StaticVariables.mCatAnimationType != e_CAT_ANIMATION_TYPE.Eat && StaticVariables.mCatAnimationType != e_CAT_ANIMATION_TYPE.CAT_ANIM_WOUNDED) {
 					UIHandler.Instance.ShowLevelFailed ();
 				}
 			}

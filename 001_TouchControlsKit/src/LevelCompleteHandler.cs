@@ -9,7 +9,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using ExtensionMethods;
 public class LevelCompleteHandler : MonoBehaviour {
 	public GameObject[] PopUpObjects ;
 	public GameObject BG_PanelFade;

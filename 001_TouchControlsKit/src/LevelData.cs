@@ -33,7 +33,7 @@ public class LevelData : MonoBehaviour
 			StaticVariables._fTimerForLevels += 25;
 		}
 		
-        if (_targetsList[0].mState == e_LEVELSTATE.EATING_FROM_DOG)
+        if (_targetsList[0].mState == e_LEVELSTATE.EATFOOD_WITHOUTCAUGHTDOG)
         {
             StaticVariables._bIsDogChaseLevel = true;
         }
@@ -75,7 +75,7 @@ public class LevelData : MonoBehaviour
         {
             LevelTargets _t = _targetsList[i];
 
-            if (_t.mState == e_LEVELSTATE.EATING || _t.mState == e_LEVELSTATE.EATING_FROM_DOG)
+            if (_t.mState == e_LEVELSTATE.Eat_Food || _t.mState == e_LEVELSTATE.EATFOOD_WITHOUTCAUGHTDOG)
             {
                 _t._iCount -= 1;
 
@@ -83,7 +83,7 @@ public class LevelData : MonoBehaviour
                 {
                     _targetsList.Remove(_t);
                 }
-                if (_t.mState == e_LEVELSTATE.EATING_FROM_DOG)
+                if (_t.mState == e_LEVELSTATE.EATFOOD_WITHOUTCAUGHTDOG)
                 {
                     UIHandler.Instance.OnEnableGamePlay();
                     DogFollowScript.Instance.EnableFollowing();
@@ -105,7 +105,7 @@ public class LevelData : MonoBehaviour
         for (int i = _targetsList.Count - 1; i >= 0; i--)
         {
             LevelTargets _t = _targetsList[i];
-            if (_t.mState == e_LEVELSTATE.DROP_FOOD)
+            if (_t.mState == e_LEVELSTATE.FEED_CAT)
             {
                 _t._iCount -= 1;
 
@@ -129,7 +129,7 @@ public class LevelData : MonoBehaviour
         {
             LevelTargets _t = _targetsList[i];
 
-            if (_t.mState == e_LEVELSTATE.SCRATCH_POLE)
+            if (_t.mState == e_LEVELSTATE.ScratchPole)
             {
                 _t._iCount -= 1;
 
@@ -152,7 +152,7 @@ public class LevelData : MonoBehaviour
         for (int i = _targetsList.Count - 1; i >= 0; i--)
         {
             LevelTargets _t = _targetsList[i];
-            if (_t.mState == e_LEVELSTATE.WASHING_MACHINE)
+            if (_t.mState == e_LEVELSTATE.WashingMachine)
             {
                 _t._iCount -= 1;
 
@@ -175,7 +175,7 @@ public class LevelData : MonoBehaviour
         {
             LevelTargets _t = _targetsList[i];
 
-            if (_t.mState == e_LEVELSTATE.SWIMMING)
+            if (_t.mState == e_LEVELSTATE.SwimmingPool)
             {
                 _t._iCount -= 1;
 
@@ -197,7 +197,7 @@ public class LevelData : MonoBehaviour
         {
             LevelTargets _t = _targetsList[i];
 
-            if (_t.mState == e_LEVELSTATE.ROLLING_WHEEL)
+            if (_t.mState == e_LEVELSTATE.RotatingWheel)
             {
                 _t._iCount -= 1;
 
@@ -243,7 +243,7 @@ public class LevelData : MonoBehaviour
         {
             LevelTargets _t = _targetsList[i];
 
-            if (_t.mState == e_LEVELSTATE.COLLECT_COINS)
+            if (_t.mState == e_LEVELSTATE.CollectCoins)
             {
                 _t._iCount -= 1;
 
@@ -266,7 +266,7 @@ public class LevelData : MonoBehaviour
         {
             LevelTargets _t = _targetsList[i];
 
-            if (_t.mState == e_LEVELSTATE.KNOCK_ITEMS)
+            if (_t.mState == e_LEVELSTATE.HitTarget)
             {
                 List<LevelTargetType> _x = _t._targetType;
                 for (int k = _x.Count - 1; k >= 0; k--)
@@ -303,7 +303,7 @@ public class LevelData : MonoBehaviour
         {
             LevelTargets _t = _targetsList[i];
 
-            if (_t.mState == e_LEVELSTATE.REACH_SCORE)
+            if (_t.mState == e_LEVELSTATE.Score)
             {
                 _t._iCount -= scoreVal;
 
@@ -323,7 +323,7 @@ public class LevelData : MonoBehaviour
         if (StaticVariables._bIsDogChaseLevel)
             return;
 
-        if (_targetsList == null || (_targetsList.Count <= 0 && StaticVariables.mGameState == e_GAME_STATE.GAME_PLAY))
+        if (_targetsList == null || (_targetsList.Count <= 0 && StaticVariables.mGameState == e_GAME_STATE.GamePlay))
 		{
 			UIHandler.Instance.ShowLevelComplete();
 		}

@@ -25,7 +25,7 @@ public class LevelSelectionManager : MonoBehaviour {
         Instance = this;
         ShowLevelSelection();
 
-        StaticVariables.mCurrentScene = e_SCENE_STATE.LevelSelectionScreen;
+        StaticVariables.mCurrentScene = e_SCENE_STATE.LevelSelection;
     }
     void OnEnable()
     {
@@ -99,7 +99,7 @@ public class LevelSelectionManager : MonoBehaviour {
                     Invoke("UnlockAllCats", StaticVariables._fButtonClickAnimationTime);
                 }
                 break;
-            case e_MENUSTATE.Shop:
+            case e_MENUSTATE.Store:
                 if (_btnName == "Back" || _btnName == StaticVariables._backButtonString)
                 {
                     StaticVariables.mMenuState = e_MENUSTATE.None;
@@ -173,7 +173,7 @@ public class LevelSelectionManager : MonoBehaviour {
     private void OnShowShop()
     {
         _gShop.SetActive(true);
-        StartCoroutine(_gShop.GetComponent<MenuPopUpEffects>().OnEntryAnimation(e_MENUSTATE.Shop));
+        StartCoroutine(_gShop.GetComponent<MenuPopUpEffects>().OnEntryAnimation(e_MENUSTATE.Store));
     }
     public void OnCloseShop()
     {

@@ -26,7 +26,7 @@ public class LoadingPage : MonoBehaviour
         ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.HideGPlus, string.Empty);
         ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.ShowAds, string.Empty, null, eACHIEVEMENTS_STATE.None, eADS_STATE.StartAdLoading);
 
-        StaticVariables.mCurrentScene = e_SCENE_STATE.LoadingScene;
+        StaticVariables.mCurrentScene = e_SCENE_STATE.Loading;
 
         GameObject mTemp = new GameObject();
         iTween.MoveTo(mTemp, iTween.Hash("x", 10, "time", 1.0f));

@@ -45,8 +45,8 @@ public class MenuPageHandler : MonoBehaviour
 
     void Start()
     {
-        StaticVariables.mMenuState = e_MENUSTATE.Loading;
-        StaticVariables.mCurrentScene = e_SCENE_STATE.MainMenu;
+        StaticVariables.mMenuState = e_MENUSTATE.None;
+        StaticVariables.mCurrentScene = e_SCENE_STATE.Menu;
 
         Invoke("ShowMenuPage", 1.5f);
 
@@ -71,7 +71,7 @@ public class MenuPageHandler : MonoBehaviour
 
     void PlayCatSound()
     {
-        if (StaticVariables.mMenuState == e_MENUSTATE.MainMenu)
+        if (StaticVariables.mMenuState == e_MENUSTATE.Menu)
         {
             SoundManager.Insatnce.OnCatSound();
         }
@@ -81,7 +81,7 @@ public class MenuPageHandler : MonoBehaviour
     {
         if (DailyBonusScript.isDailyBonusAvaliable && PlayerPrefs.GetInt(DailyBonusScript._dailyBonusClaimed) == 0)
         {
-            StaticVariables.mMenuState = e_MENUSTATE.MainMenu;
+            StaticVariables.mMenuState = e_MENUSTATE.Menu;
 
             _DailyBonus.SetActive(true);
             StartCoroutine(_DailyBonus.GetComponent<MenuPopUpEffects>().OnEntryAnimation(e_MENUSTATE.DailyBonus));
@@ -93,26 +93,26 @@ public class MenuPageHandler : MonoBehaviour
     public void onDailyBonusClaim()
     {
         ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.ShowGPlus, string.Empty, null);
-        StaticVariables.mMenuState = e_MENUSTATE.MainMenu;
+        StaticVariables.mMenuState = e_MENUSTATE.Menu;
     }
 
     public void OnButtonClick(string _btnName)
     {
         switch (StaticVariables.mMenuState)
         {
-            case e_MENUSTATE.MainMenu:
+            case e_MENUSTATE.Menu:
 
                 /*Play*/
                 if (_btnName == "Play")
                 {
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
                     Invoke("OnPlayClick", StaticVariables._fButtonClickAnimationTime);
                 }
 
                 /*Settings Page*/
                 else if (_btnName == "Settings")
                 {
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
 
                     Invoke("CloseMenuPage", StaticVariables._fButtonClickAnimationTime);
                     Invoke("ShowSettingsPage", StaticVariables._fButtonClickAnimationTime);
@@ -121,7 +121,7 @@ public class MenuPageHandler : MonoBehaviour
                 /*Store Page*/
                 else if (_btnName == "Store")
                 {
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
 
                     Invoke("CloseMenuPage", StaticVariables._fButtonClickAnimationTime);
                     Invoke("ShowStorePage", StaticVariables._fButtonClickAnimationTime);
@@ -131,7 +131,7 @@ public class MenuPageHandler : MonoBehaviour
                 else if (_btnName == "MoreGames")
                 {
                     mPrevState = StaticVariables.mMenuState;
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
                     Invoke("MoregamesClick", StaticVariables._fButtonClickAnimationTime);
                 }
 
@@ -139,7 +139,7 @@ public class MenuPageHandler : MonoBehaviour
                 else if (_btnName == "LeaderBoard")
                 {
                     mPrevState = StaticVariables.mMenuState;
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
                     Invoke("LeaderBoardClick", StaticVariables._fButtonClickAnimationTime);
                 }
 
@@ -147,7 +147,7 @@ public class MenuPageHandler : MonoBehaviour
                 else if (_btnName == "Achievements")
                 {
                     mPrevState = StaticVariables.mMenuState;
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
                     Invoke("AchievementsClick", StaticVariables._fButtonClickAnimationTime);
                 }
 
@@ -155,14 +155,14 @@ public class MenuPageHandler : MonoBehaviour
                 else if (_btnName == "SignIn")
                 {
                     mPrevState = StaticVariables.mMenuState;
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
                     Invoke("SigninClick", StaticVariables._fButtonClickAnimationTime);
                 }
 
                 /*Exit*/
                 else if (_btnName == StaticVariables._backButtonString)
                 {
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
                     ShowExitPage();
                 }
                 break;
@@ -174,14 +174,14 @@ public class MenuPageHandler : MonoBehaviour
                 if (_btnName == "PROMO")
                 {
                     mPrevState = StaticVariables.mMenuState;
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
                     Invoke("PromoClick", StaticVariables._fButtonClickAnimationTime);
                 }
 
                 /*Home*/
                 else if (_btnName == "Home" || _btnName == StaticVariables._backButtonString)
                 {
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
 
                     Invoke("CloseSettingsPage", StaticVariables._fButtonClickAnimationTime);
                     Invoke("ShowMenuPage", StaticVariables._fButtonClickAnimationTime);
@@ -192,14 +192,14 @@ public class MenuPageHandler : MonoBehaviour
                 else if (_btnName == "MoreGames")
                 {
                     mPrevState = StaticVariables.mMenuState;
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
                     Invoke("MoregamesClick", StaticVariables._fButtonClickAnimationTime);
                 }
 
                 /*Sounds*/
                 else if (_btnName == "Sounds")
                 {
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
                     Invoke("OnSoundbuttonClick", StaticVariables._fButtonClickAnimationTime);
                 }
 
@@ -211,7 +211,7 @@ public class MenuPageHandler : MonoBehaviour
                 /*Home*/
                 if (_btnName == "Home" || _btnName == StaticVariables._backButtonString)
                 {
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
 
                     Invoke("CloseStorePage", StaticVariables._fButtonClickAnimationTime);
                     Invoke("ShowMenuPage", StaticVariables._fButtonClickAnimationTime);
@@ -221,7 +221,7 @@ public class MenuPageHandler : MonoBehaviour
                 else if (_btnName == "MoreGames")
                 {
                     mPrevState = StaticVariables.mMenuState;
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
                     Invoke("MoregamesClick", StaticVariables._fButtonClickAnimationTime);
                 }
 
@@ -253,14 +253,14 @@ public class MenuPageHandler : MonoBehaviour
                 /*Exit Page*/
                 if (_btnName == "Exit")
                 {
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
                     Invoke("OnExitClick", StaticVariables._fButtonClickAnimationTime);
 
                 }
                 /*Back Action*/
                 else if (_btnName == "Play" || _btnName == StaticVariables._backButtonString)
                 {
-                    StaticVariables.mMenuState = e_MENUSTATE.Loading;
+                    StaticVariables.mMenuState = e_MENUSTATE.None;
                     Invoke("CloseExitPage", StaticVariables._fButtonClickAnimationTime);
                 }
                 break;
@@ -341,9 +341,9 @@ public class MenuPageHandler : MonoBehaviour
     /* M E N U   P A G E */
     public void ShowMenuPage()
     {
-        StaticVariables.mMenuState = e_MENUSTATE.Loading;
+        StaticVariables.mMenuState = e_MENUSTATE.None;
         _gMenuPage.SetActive(true);
-        StartCoroutine(_gMenuPage.GetComponent<MenuPopUpEffects>().OnEntryAnimation(e_MENUSTATE.MainMenu));
+        StartCoroutine(_gMenuPage.GetComponent<MenuPopUpEffects>().OnEntryAnimation(e_MENUSTATE.Menu));
     }
 
     void CloseMenuPage()
@@ -424,13 +424,13 @@ public class MenuPageHandler : MonoBehaviour
     {
         ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.ShowGPlus, string.Empty, null);
         StartCoroutine(_gExitGame.GetComponent<MenuPopUpEffects>().OnExitAnimation());
-        StaticVariables.mMenuState = e_MENUSTATE.MainMenu;
+        StaticVariables.mMenuState = e_MENUSTATE.Menu;
     }
 
     void OnExitClick()
     {
         Debug.Log("Exit-- ");
-        StaticVariables.mMenuState = e_MENUSTATE.MainMenu;
+        StaticVariables.mMenuState = e_MENUSTATE.Menu;
         ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.Exit, string.Empty, null);
     }
 }

@@ -5,7 +5,6 @@
  */
 using UnityEngine;
 using System.Collections;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 public class MenuPopUpEffects : MonoBehaviour {
 	public GameObject BG_Panel;

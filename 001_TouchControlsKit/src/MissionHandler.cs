@@ -75,7 +75,7 @@ public class MissionHandler : MonoBehaviour
 				InstanciateObj (_spriteObj [0], list [i]._iCount);								
 			} else if (list [i].mState == e_LEVELSTATE.CAT_TOY_COUNT) {
 				InstanciateObj (_spriteObj [13], list [i]._iCount);								
-			} else if (list [i].mState == e_LEVELSTATE.HIT_TYPE_COUNT) {
+			} else if (list [i].mState == e_LEVELSTATE.HitTarget) {
 				// A hit-type target has no row of its own and expands into one row per object type
 				// it lists. Each row shows that type's own count.
 				List<LevelTargetType> list2 = list [i]._targetType;
@@ -95,7 +95,7 @@ public class MissionHandler : MonoBehaviour
 						case e_OBJECT_TYPE.BALL_WOOL_COUNT:
 						InstanciateObj (_spriteObj [10], list2 [i2]._iCount);
 						break;
-					case e_OBJECT_TYPE.ZENROVIO_COUNT:
+					case e_OBJECT_TYPE.TV:
 						InstanciateObj (_spriteObj [11], list2 [i2]._iCount);
 						break;
 					case e_OBJECT_TYPE.MAGIC_BOOK_COUNT:
@@ -153,12 +153,12 @@ public class MissionHandler : MonoBehaviour
 				InstanciateObj (_spriteObj [4], list [i]._iCount);
 			} else if (list [i].mState == e_LEVELSTATE.COIN_LEFTOVER_COUNT) {
 				InstanciateObj (_spriteObj [14], list [i]._iCount);
-			} else if (list [i].mState == e_LEVELSTATE.SCORE_COUNT) {
+			} else if (list [i].mState == e_LEVELSTATE.Score) {
 				// A score goal does not add a row. It only fills the score sentence.
 				SetScore (list [i]._iCount);
 			} else if (list [i].mState == e_LEVELSTATE.COLLIDE) {
 				InstanciateObj (_spriteObj [2], list [i]._iCount);
-			} else if (list [i].mState == e_LEVELSTATE.COLLECT_COIN) {
+			} else if (list [i].mState == e_LEVELSTATE.CollectCoins) {
 				InstanciateObj (_spriteObj [8], list [i]._iCount);
 			} else if (list [i].mState == e_LEVELSTATE.BOUNCING) {
 				InstanciateObj (_spriteObj [1], list [i]._iCount);

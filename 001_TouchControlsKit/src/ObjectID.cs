@@ -58,7 +58,7 @@ public class ObjectID : MonoBehaviour
 		case e_OBJECT_TYPE.DICE_BLOCK:
 			_Score = 35;
 			break;
-		case e_OBJECT_TYPE.ZENROVIO_TV:
+		case e_OBJECT_TYPE.TV:
 			// Reading the TV score has side effects. Each call adds one to the saved
 			// "Cat_TVAchievements" count and notifies the achievement handler when it exists.
 			int _achievementCount = PlayerPrefs.GetInt ("Cat_TVAchievements") + 1;
@@ -153,13 +153,13 @@ public class ObjectID : MonoBehaviour
 		// For other types the field keeps its current value. That is 75 on first use, but 0 after
 		// an earlier countdown has finished, which ends on the next frame.
 		switch (mObjectType) {
-		case e_OBJECT_TYPE.ROTAITING_ARM:
+		case e_OBJECT_TYPE.RotatingWheel:
 			_fWaitingTime=StaticVariables._fRotatingObjWaitingTime;
 			break;
-		case e_OBJECT_TYPE.SWIPING_OBJECT:
+		case e_OBJECT_TYPE.ScratchPole:
 			_fWaitingTime=StaticVariables._fSwipeWaitingTime;
 			break;
-		case e_OBJECT_TYPE.WU1_MOVING_OBJECT:
+		case e_OBJECT_TYPE.WAshingMachine:
 			_fWaitingTime=StaticVariables._fWashingMachineWaitingTime;
 			break;
 		}

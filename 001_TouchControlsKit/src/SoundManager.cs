@@ -174,15 +174,15 @@ public class SoundManager : MonoBehaviour
     {
         switch (mObj)
         {
-            case e_LEVELSTATE.Swimming:
+            case e_LEVELSTATE.SwimmingPool:
                 _LoopSource.clip = _Swimming;
                 _LoopSource.Play();
                 break;
-            case e_LEVELSTATE.WMachine:
+            case e_LEVELSTATE.WashingMachine:
                 _LoopSource.clip = _WashingMachine;
                 _LoopSource.Play();
                 break;
-            case e_LEVELSTATE.Eating:
+            case e_LEVELSTATE.Eat_Food:
                 _LoopSource.clip = _EatFood;
                 _LoopSource.Play();
                 break;

@@ -144,12 +144,12 @@ public class StorePageHandler : MonoBehaviour
             PlayerPrefs.SetInt(StaticVariables._sTotalCoins, mValue);
         }
 
-        if (StaticVariables.mCurrentScene == e_SCENE_STATE.MainMenu)
+        if (StaticVariables.mCurrentScene == e_SCENE_STATE.Menu)
         {
             MenuPageHandler.Instance.CloseStorePage();
             MenuPageHandler.Instance.ShowMenuPage();
         }
-        else if (StaticVariables.mCurrentScene == e_SCENE_STATE.LevelSelect)
+        else if (StaticVariables.mCurrentScene == e_SCENE_STATE.LevelSelection)
         {
             LevelSelectionManager.Instance.OnButtonClick("Back");
         }

@@ -94,14 +94,15 @@ public class UIHandler : MonoBehaviour
             SoundManager.Insatnce.SetBGSounds(3,false);
         } 
 
-        StaticVariables.mGameState = e_GAME_STATE.Playing;
+        StaticVariables.mGameState = e_GAME_STATE.GamePlay;
+        StaticVariables.mCurrentScene = e_SCENE_STATE.Gameplay;
         ShowMissionsUI();
         _colBloodFade = _BloodFade.color;
 	}
 
     void Update(){
         
-        if (StaticVariables.mGameState != e_GAME_STATE.Playing && StaticVariables.mGameState != e_GAME_STATE.Instruction)
+        if (StaticVariables.mGameState != e_GAME_STATE.GamePlay && StaticVariables.mGameState != e_GAME_STATE.Instruction)
 			return;			
 		UpdateTimeValue();
         UpdateBloodFade();      
@@ -115,7 +116,7 @@ public class UIHandler : MonoBehaviour
 		}
 		switch(StaticVariables.mGameState){
 
-			case e_GAME_STATE.Playing :
+			case e_GAME_STATE.GamePlay :
 				if(_btnName=="OpenDoor"){
 					OnOpenDoorClick();
 				}else if(_btnName == "Eat"){
@@ -216,14 +217,14 @@ public class UIHandler : MonoBehaviour
 				}
 			break;
 
-			case e_GAME_STATE.Mission :
+			case e_GAME_STATE.Missions :
 				if(_btnName=="OK"){					
 					StaticVariables.mGameState=e_GAME_STATE.None;
 					Invoke("OnCloseMissions",StaticVariables._fButtonClickAnimationTime);
 				}
 			break;
 
-			case e_GAME_STATE.SharePopUp :
+			case e_GAME_STATE.ShareContent :
 				if(_btnName=="Share"){					
 					StaticVariables.mGameState=e_GAME_STATE.None;
 					Invoke("OnShareContentClick",StaticVariables._fButtonClickAnimationTime);
@@ -233,7 +234,7 @@ public class UIHandler : MonoBehaviour
 				}
 				break;
 
-			case e_GAME_STATE.RatePopUp:
+			case e_GAME_STATE.Rate:
 					if(_btnName=="Rate"){					
 						StaticVariables.mGameState=e_GAME_STATE.None;
 						Invoke("OnRateClick",StaticVariables._fButtonClickAnimationTime);
@@ -276,7 +277,7 @@ public class UIHandler : MonoBehaviour
 		if(!StaticVariables._IsInstructionAvalaible)
 			return;
 		switch (StaticVariables.mGameState) {
-			case e_GAME_STATE.Playing:
+			case e_GAME_STATE.GamePlay:
 			if(_btnName=="OpenDoor"){
 				OnOpenDoorClick();
 			}else if(_btnName == "Eat"){
@@ -320,7 +321,7 @@ public class UIHandler : MonoBehaviour
 	}
 
 	private void UpdateTimeValue(){
-		if(StaticVariables._fTimerForLevels <=0 || StaticVariables.mGameState != e_GAME_STATE.Playing)
+		if(StaticVariables._fTimerForLevels <=0 || StaticVariables.mGameState != e_GAME_STATE.GamePlay)
 			return;
 
 		if(StaticVariables._IsInstructionAvalaible)
@@ -386,7 +387,7 @@ public class UIHandler : MonoBehaviour
 		_gPlayArea.SetActive(true);
 		if(_gMiniMap)
 			_gMiniMap.SetActive(true);
-		StaticVariables.mGameState = e_GAME_STATE.Playing;
+		StaticVariables.mGameState = e_GAME_STATE.GamePlay;
 	}
 	void OnDisableGamePlay () {
 		_gPlayArea.SetActive(false);
@@ -400,7 +401,7 @@ public class UIHandler : MonoBehaviour
 	}
 
 	public void EnableTCKInput(){
-		if(StaticVariables.mGameState== e_GAME_STATE.Playing)
+		if(StaticVariables.mGameState== e_GAME_STATE.GamePlay)
 			_gTCKInput.SetActive(true);
 	}
 
@@ -769,7 +770,7 @@ public class UIHandler : MonoBehaviour
 		StaticVariables.mGameState = e_GAME_STATE.None;		
 		OnDisableGamePlay();
 		_gShareContentUI.SetActive(true);
-		StartCoroutine(_gShareContentUI.GetComponent<PopUpEffects>().OnEntryAnimation(e_GAME_STATE.SharePopUp));
+		StartCoroutine(_gShareContentUI.GetComponent<PopUpEffects>().OnEntryAnimation(e_GAME_STATE.ShareContent));
 	}
 
 	#region EventCallBacks
@@ -793,7 +794,7 @@ public class UIHandler : MonoBehaviour
 		OnDisableGamePlay();
 		_gRateUI.SetActive(true);
 
-		StartCoroutine(_gRateUI.GetComponent<PopUpEffects>().OnEntryAnimation(e_GAME_STATE.RatePopUp));
+		StartCoroutine(_gRateUI.GetComponent<PopUpEffects>().OnEntryAnimation(e_GAME_STATE.Rate));
 	}
 	#region EventCallBacks
 	private void OnRateClick(){
@@ -864,10 +865,10 @@ public class UIHandler : MonoBehaviour
 	
 #region MissionsUI
 	public void ShowMissionsUI(){
-		StaticVariables.mGameState = e_GAME_STATE.Mission;		
+		StaticVariables.mGameState = e_GAME_STATE.Missions;		
 		OnDisableGamePlay();
 		_gMissionsUI.SetActive(true);
-		StartCoroutine(_gMissionsUI.GetComponent<PopUpEffects>().OnEntryAnimation(e_GAME_STATE.Mission));
+		StartCoroutine(_gMissionsUI.GetComponent<PopUpEffects>().OnEntryAnimation(e_GAME_STATE.Missions));
 	}
 	
 	#region Callbacks

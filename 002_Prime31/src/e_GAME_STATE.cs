@@ -19,5 +19,8 @@ public enum e_GAME_STATE
 	DogCameraEffects,
 	Share,
 	Rate,
-	ExitGame
+	ExitGame,
+	Instruction,
+	FeedingCat,
+	GAME_STATE_OBJFALL
 }
