@@ -30,7 +30,7 @@ public static class GameplayScenes
 		"45, OPEN_FRIDGE 1",
 		"20, EATFOOD_WITHOUTCAUGHTDOG 1",
 		"45, RotatingWheel 1",
-		"45, Score 150",
+		"45, Score 175",
 		"45, Eat_Food 1, watcher",
 		"60, Eat_Food 1, ScratchPole 1, CollectCoins 2",
 		"60, CollectCoins 5, HitTarget TV 1",
@@ -132,7 +132,7 @@ public static class GameplayScenes
 		map.Add (bowl);
 
 		// Scratch pole: the trigger is its child; children: scratching place, where the cat steps back to.
-		GameObject pole = Make.Obj ("ScratchPole", r);
+		GameObject pole = Make.Obj ("ScratchPost", r);
 		pole.transform.localPosition = new Vector3 (4, 0, 4);
 		Id (pole, e_OBJECT_TYPE.ScratchPole, At (pole.transform, "ScratchPoint", 0, 0, -0.5f), At (pole.transform, "ScratchExit", 0, 0, -1.5f));
 		Trigger (pole.transform, "PoleTrigger", "PoleTrigger", 0, 0, 0);
@@ -179,7 +179,7 @@ public static class GameplayScenes
 		// Washing machine: the trigger carries the ObjectID; children: seat, lid, drum, exit place, door.
 		GameObject laundry = Make.Obj ("Laundry", r);
 		laundry.transform.localPosition = new Vector3 (6, 0, 8);
-		GameObject wm = Trigger (laundry.transform, "WashingMachine", "WashingMachine", 0, 0, 0);
+		GameObject wm = Trigger (laundry.transform, "WashingMachineTrigger", "WashingMachine", 0, 0, 0);
 		GameObject drum = Make.Obj ("Drum", wm.transform);
 		Id (wm, e_OBJECT_TYPE.WAshingMachine, At (wm.transform, "Seat", 0, 0.5f, 0), Make.Obj ("Lid", wm.transform), drum,
 			At (wm.transform, "WashExit", 0, 0, -1.5f), Make.Obj ("WMDoor", wm.transform));
@@ -419,7 +419,7 @@ public static class GameplayScenes
 		ui._BloodFade.color = new Color (1, 0, 0, 0);
 
 		// Pop-ups.
-		ui._gPauseUI = Popup (canvas, "Pause", "Resume", "Retry", "Sound", "MoreGames", "Home");
+		ui._gPauseUI = Popup (canvas, "PausePopUp", "Resume", "Retry", "Sound", "MoreGames", "Home");
 		ui._FactsText = Make.Text (ui._gPauseUI.transform, "Facts");
 		ui._gLevelFailedUI = Popup (canvas, "LevelFailed", "Retry", "MoreGames", "Home");
 		ui._gShareContentUI = Popup (canvas, "ShareContent", "Share", "Close");

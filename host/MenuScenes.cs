@@ -23,7 +23,7 @@ public static class MenuScenes
 		// Menu page (shown by MenuPageHandler after 1.5 s).
 		GameObject page = Make.Obj ("MenuPage", canvas, false);
 		GameObject signIn = MenuButton (page.transform, "SignIn");
-		Make.Text (signIn.transform, "SignInText", "Sign In");
+		Make.Text (signIn.transform, "SignInText");
 		Popup (page, null, MenuButton (page.transform, "Play"), MenuButton (page.transform, "Settings"),
 			MenuButton (page.transform, "Store"), MenuButton (page.transform, "MoreGames"),
 			MenuButton (page.transform, "LeaderBoard"), MenuButton (page.transform, "Achievements"), signIn);
