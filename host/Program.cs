@@ -207,8 +207,13 @@ public static class Host
 		GameObject other = Named (name);
 		if (other == null || !CatController.Instance)
 			return;
+		Collider col = other.GetComponent<Collider> ();
+		if (col == null) {
+			Console.WriteLine ("  " + name + " has no trigger");
+			return;
+		}
 		GameObject cat = CatController.Instance.gameObject;
-		Call (cat, method, other.GetComponent<Collider> ());
+		Call (cat, method, col);
 		Call (other, method, cat.GetComponent<Collider> ());
 	}
 
