@@ -119,7 +119,7 @@ public static class GameplayScenes
 				t._targetType.Add (new LevelTargetType { mState = (e_OBJECT_TYPE)Enum.Parse (typeof (e_OBJECT_TYPE), w [1]), _iCount = t._iCount });
 			data._targetsList.Add (t);
 		}
-		data._stPt = At (r, "StartPoint", 0, 0, 0);
+		data._stPt = At (r, "StartPoint", 0, 0, -2);
 		data._staticCameraPos = At (r, "StaticCameraPos", 0, 6, -8);
 		List<GameObject> map = new List<GameObject> ();
 

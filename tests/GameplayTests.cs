@@ -1,0 +1,439 @@
+/*
+ * Gameplay (jobs 13-21): level start, tutorial, moving the cat and the interactions; then the
+ * rules they rest on (cooldown display, timer bonus, time up, several targets, score ticks).
+ */
+using System.Linq;
+using Prime31;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class GameplayTests : GameTest
+{
+	// A saved game that reached `level`: menu -> Play -> level -> (selection commands) -> Play.
+	void ToLevel (int level, params string[] inSelection)
+	{
+		PlayerPrefs.SetInt (StaticVariables._sUnlockedLevelsDetails, level);
+		Restart ();
+		Play ("wait 3", "tap Close", "wait 1", "tap Play", "wait 4", "tap Level" + level, "wait 3");
+		Play (inSelection);
+		Play ("tap Play", "wait 7");
+	}
+
+	// The tutorials a returning player has seen (level 1's, the eat hint, level 8's dog hint).
+	static void TutorialsSeen ()
+	{
+		foreach (int i in new [] { 1, 2, 5 })
+			PlayerPrefs.SetInt (StaticVariables._sInstructiona + i, 1);
+	}
+
+	void Go ()
+	{
+		Play ("tap OK", "wait 1");
+	}
+
+	static Text Label (string name)
+	{
+		return Find (name).GetComponent<Text> ();
+	}
+
+	static Vector3 At (string name)
+	{
+		return Find (name).transform.position;
+	}
+
+	static CatController Cat {
+		get { return CatController.Instance; }
+	}
+
+	static e_CAT_ANIMATION_TYPE Anim {
+		get { return StaticVariables.mCatAnimationType; }
+	}
+
+	static System.Collections.Generic.List<LevelTargets> Targets {
+		get { return LevelData.Instance._targetsList; }
+	}
+
+	static GameObject Find (string name)
+	{
+		return GameObject.Find (name);
+	}
+
+	static void NoException ()
+	{
+		Assert.DoesNotContain (Debug.lines, l => l.StartsWith ("Exception"));
+	}
+
+	[Fact]
+	public void Job13_LevelStartsWithChosenCatMissionsAndCountdownThenTimeUpFails ()
+	{
+		PlayerPrefs.SetString (StaticVariables._sUnlockedCatDetails, "1010000000");
+		PlayerPrefs.SetInt (StaticVariables._sSelectedCat, 3);
+		PlayerPrefs.SetString (StaticVariables._sCatTieUnlock, "00010");
+		ToLevel (3, "tap Tie", "wait 2", "tap Tie4", "wait 0.5");
+		Assert.Equal ("Cat3(Clone)", Cat.name);
+		Assert.True (Cat._Tie [3].activeSelf);
+		Assert.Equal (At ("StartPoint"), Cat.transform.position);
+		Assert.Single (EngineLoop.AllObjects (), o => o.activeSelf && o.GetComponent<LevelData> ());
+		Assert.True (Active ("Level3"));
+
+		Assert.Equal (e_GAME_STATE.Missions, StaticVariables.mGameState);
+		Assert.True (Active ("Missions") && !Active ("PlayArea"));
+		Assert.Equal ("3", Label ("MissionLevel").text);
+		Assert.Equal ("01 : 00", Label ("MissionTime").text);
+		Transform rows = Find ("MissionList").transform;
+		Assert.Equal (1, rows.childCount);
+		Assert.Equal ("Mission9", rows.GetChild (0).GetComponent<Image> ().sprite.name);
+		Assert.Equal ("X 3", rows.GetChild (0).GetChild (0).GetComponent<Text> ().text);
+
+		Go ();
+		Assert.Equal (e_GAME_STATE.GamePlay, StaticVariables.mGameState);
+		Assert.True (Active ("PlayArea") && Active ("TCKInput") && Active ("MiniMap") && !Active ("Missions"));
+		Play ("wait 10");
+		Assert.InRange (StaticVariables._fTimerForLevels, 49.2f, 49.5f);
+		Assert.Equal ("00 : 50", Label ("Time").text);
+
+		Play ("wait 50");
+		Assert.True (Active ("LevelFailed"));
+		Assert.Equal (e_GAME_STATE.LevelFailed, StaticVariables.mGameState);
+		NoException ();
+	}
+
+	[Fact]
+	public void Job14_TutorialStepsFromJoystickToEatAndLevel8GivesTheDogHint ()
+	{
+		ToLevel (1);
+		Go ();
+		Assert.True (Active ("Instructions"));
+		Assert.Equal ("* Move JoyStick To move player.", Label ("InsText1").text);
+		Assert.True (Active ("JoyStickHand") && !Active ("JumpButton") && !Active ("MiniMap"));
+		float held = StaticVariables._fTimerForLevels;
+
+		Play ("stick 0 1", "stick 0 0");
+		Assert.Equal ("* Tap to make Cat Jump.", Label ("InsText1").text);
+		Assert.True (Active ("JumpHand") && Active ("JumpButton") && !Active ("JoyStickHand"));
+
+		Play ("press jumpBtn");
+		Assert.Equal ("* Press to pause the game", Label ("InsText2").text);
+		Assert.True (Active ("PauseHand"));
+		string[][] hints = { new [] { "* Game Play time", "TimerHand" }, new [] { "* Game Score", "ScoreHand" },
+			new [] { "* Press to Check for MISSIONS", "MissionHand" } };
+		foreach (string[] h in hints) {
+			Play ("tap INS_OK");
+			Assert.Equal (h [0], Label ("InsText2").text);
+			Assert.True (Active (h [1]));
+		}
+		Assert.Equal (1, PlayerPrefs.GetInt (StaticVariables._sInstructiona + 1));
+		// The clock holds while the hints show.
+		Assert.Equal (held, StaticVariables._fTimerForLevels);
+
+		Play ("tap INS_OK", "wait 1");
+		Assert.True (Active ("MiniMap") && !Active ("InsPanel2"));
+		Assert.True (StaticVariables._fTimerForLevels < held - 0.9f);
+
+		Play ("enter FoodTrigger");
+		Assert.Equal ("* Press Eat Button to make cat to EAT food.", Label ("InsText1").text);
+		Assert.True (Active ("EatHand"));
+		Assert.Equal (1, PlayerPrefs.GetInt (StaticVariables._sInstructiona + 2));
+		Play ("tap Eat");
+		Assert.False (Active ("InsPanel1") || StaticVariables._IsInstructionAvalaible);
+		Assert.Equal (e_CAT_ANIMATION_TYPE.Eat, Anim);
+
+		ToLevel (8);
+		Go ();
+		Assert.Equal ("* Escape from DOG after eating food and Survive.", Label ("InsText2").text);
+		Assert.Equal (1, PlayerPrefs.GetInt (StaticVariables._sInstructiona + 5));
+		Assert.False (Active ("MiniMap"));
+		Play ("tap INS_OK", "wait 1");
+		Assert.False (Active ("InsPanel2"));
+		Assert.Equal (e_GAME_STATE.FeedingCat, StaticVariables.mGameState);
+		Assert.True (Active ("StaticCamera"));
+		NoException ();
+	}
+
+	[Fact]
+	public void Job15_JoystickAndButtonsMoveTurnJumpAndAttackWithAnimations ()
+	{
+		TutorialsSeen ();
+		ToLevel (1);
+		Go ();
+		Transform cat = Cat.transform;
+		Vector3 p = cat.position;
+		Play ("stick 0 0.5", "wait 1");
+		float walk = cat.position.z - p.z;
+		Assert.True (walk > 0.3f);
+
+		p = cat.position;
+		Play ("stick 0 1", "wait 1");
+		Assert.True (cat.position.z - p.z > 4 * walk);
+
+		p = cat.position;
+		Play ("stick 0 -0.6", "wait 1");
+		Assert.True (cat.position.z < p.z);
+
+		float y = cat.eulerAngles.y;
+		Play ("stick 1 0", "wait 0.5");
+		Assert.InRange (Mathf.DeltaAngle (y, cat.eulerAngles.y), 55f, 70f);
+
+		Play ("stick 0 0", "wait 0.5", "press jumpBtn");
+		Assert.Equal (e_CAT_ANIMATION_TYPE.Jump, Anim);
+		Assert.True (cat.position.y > 0.1f);
+		Play ("wait 1");
+		Assert.Equal (0f, cat.position.y, 3);
+		Play ("press attackBtn");
+		Assert.Equal (e_CAT_ANIMATION_TYPE.Attack, Anim);
+		Play ("wait 0.5");
+		Assert.Equal (new [] { "Idle", "Walk_Front", "Run", "Walk_Back", "Walk_Front", "Idle", "Jump", "Idle", "Attack", "Idle" },
+			Cat.GetComponent<Animator> ().triggers);
+		NoException ();
+	}
+
+	[Fact]
+	public void Job16_EatingAtTheBowlTakesTenSecondsScoresAndFinishesTheLevel ()
+	{
+		TutorialsSeen ();
+		ToLevel (1);
+		Go ();
+		Text score = Label ("Score");
+		Assert.False (Active ("Instructions") || Active ("Eat"));
+		Play ("enter FoodTrigger");
+		Assert.True (Active ("Eat"));
+
+		Play ("tap Eat");
+		Assert.False (Active ("Eat") || Active ("TCKInput"));
+		Assert.Equal (e_CAT_ANIMATION_TYPE.Eat, Anim);
+		Assert.Equal (At ("EatPoint"), Cat.transform.position);
+		Play ("wait 9.5");
+		Assert.False (Cat.mb_IsCharacterControlEnabled);
+		Assert.Single (Targets);
+		Assert.True (Find ("Food").transform.localScale.x < 0.1f);
+
+		Play ("wait 1");
+		Assert.True (Cat.mb_IsCharacterControlEnabled);
+		Assert.Equal ("150", score.text);
+		Assert.Empty (Targets);
+		Assert.True (Active ("LevelComplete"));
+		NoException ();
+	}
+
+	[Fact]
+	public void Job17_ScratchPoleSwipeScoresAndTheButtonCoolsDown ()
+	{
+		ToLevel (12);
+		Go ();
+		Text score = Label ("Score");
+		Play ("enter PoleTrigger");
+		Assert.True (Active ("ScratchPole") && !Active ("ScratchPoleTimer"));
+		Play ("tap ScratchPole");
+		Assert.Equal ("Swipe to Scratch..", Label ("InGameIns").text);
+		Assert.Equal (e_CAT_ANIMATION_TYPE.ScratchPole, Anim);
+
+		Play ("drag 100 100 300 100");
+		Assert.Equal (e_CAT_ANIMATION_TYPE.ScratchPoleStand, Anim);
+		Play ("wait 10");
+		Assert.Equal ("175", score.text);
+		Assert.Equal (At ("ScratchExit"), Cat.transform.position);
+		Assert.False (Active ("InGameIns"));
+		Assert.Equal (new [] { e_LEVELSTATE.Eat_Food, e_LEVELSTATE.CollectCoins }, Targets.Select (t => t.mState));
+		Assert.False (Active ("LevelComplete"));
+
+		Play ("leave PoleTrigger", "enter PoleTrigger", "wait 1");
+		Assert.True (Active ("ScratchPoleTimer"));
+		Assert.False (Find ("ScratchPole").GetComponent<Button> ().interactable);
+		Play ("tap ScratchPole");
+		Assert.Equal (e_CAT_ANIMATION_TYPE.Idle, Anim);
+		NoException ();
+	}
+
+	[Fact]
+	public void Job18_WashingMachineSpinsTheCatScoresAndCoolsDown ()
+	{
+		ToLevel (15);
+		Go ();
+		Text score = Label ("Score");
+		Play ("enter WashingMachineTrigger", "tap WashingMachine");
+		Assert.Equal (e_CAT_ANIMATION_TYPE.Sit, Anim);
+		Assert.Equal (e_GAME_STATE.GAME_STATE_OBJFALL, StaticVariables.mGameState);
+		Assert.Equal ("Drum", Cat.transform.parent.name);
+
+		Play ("wait 10.5");
+		Assert.Null (Cat.transform.parent);
+		Assert.Equal (At ("WashExit"), Cat.transform.position);
+		Assert.Equal ("225", score.text);
+		Assert.Equal (e_LEVELSTATE.OPEN_FRIDGE, Targets.Single ().mState);
+
+		Play ("leave WashingMachineTrigger", "enter WashingMachineTrigger", "wait 1");
+		Assert.True (Active ("WashingMachineTimer"));
+		Assert.False (Find ("WashingMachine").GetComponent<Button> ().interactable);
+		NoException ();
+	}
+
+	[Fact]
+	public void Job19_SwimmingRidesThePoolScoresAndUnlocksTheSwimAchievement ()
+	{
+		ToLevel (5);
+		Go ();
+		Text score = Label ("Score");
+		Play ("enter SwimmingPool", "tap Swim");
+		Assert.Equal (e_CAT_ANIMATION_TYPE.CATANIM_SWIM_TYPE, Anim);
+		Assert.Equal ("PoolFloat", Cat.transform.parent.name);
+		Vector3 p = Cat.transform.position;
+		Play ("wait 5");
+		Assert.NotEqual (p, Cat.transform.position);
+
+		Play ("wait 5.5");
+		Assert.Null (Cat.transform.parent);
+		Assert.Equal (At ("PoolExit"), Cat.transform.position);
+		Assert.Equal ("200", score.text);
+		Assert.Contains (GSConfig.ACH_6, PlayGameServices.unlocked);
+		Assert.Empty (Targets);
+		Assert.True (Active ("LevelComplete"));
+		NoException ();
+	}
+
+	[Fact]
+	public void Job20_RotatingWheelScoresAndTheTenthRideUnlocksTheAchievement ()
+	{
+		PlayerPrefs.SetInt ("Cat_WheelAchievements", 9);
+		ToLevel (9);
+		Go ();
+		Text score = Label ("Score");
+		Play ("enter RotateSwing");
+		Play ("tap Rotate");
+		Assert.Equal (e_CAT_ANIMATION_TYPE.CATANIM_WSING_TYPE, Anim);
+		Assert.Equal ("SwingArm", Cat.transform.parent.name);
+
+		Play ("wait 10.5");
+		Assert.Null (Cat.transform.parent);
+		Assert.Equal (At ("SwingExit"), Cat.transform.position);
+		Assert.Equal ("300", score.text);
+		Assert.Equal (10, PlayerPrefs.GetInt ("Cat_WheelAchievements"));
+		Assert.Contains (GSConfig.ACH_8, PlayGameServices.unlocked);
+		Assert.True (Active ("LevelComplete"));
+		NoException ();
+	}
+
+	[Fact]
+	public void Job21_DoorAndCupboardOpenBathPlaysFridgeScoresAndFinishes ()
+	{
+		ToLevel (7);
+		Go ();
+		Text score = Label ("Score");
+		Play ("enter Door", "tap OpenDoor", "wait 1.2");
+		Assert.Equal (45f, Find ("DoorPanel").transform.localEulerAngles.y, 1);
+		Assert.Null (Find ("Door").GetComponent<BoxCollider> ());
+		Assert.False (Active ("OpenDoor"));
+
+		Play ("enter CupBoard", "tap Open", "wait 1.2");
+		Assert.Equal (90f, Find ("CupDoor1").transform.localEulerAngles.y, 1);
+		Assert.Equal (270f, Find ("CupDoor2").transform.localEulerAngles.y, 1);
+
+		Play ("enter BathTub", "tap Bath");
+		Assert.Equal (e_CAT_ANIMATION_TYPE.Sit, Anim);
+		Assert.Equal (At ("BathPoint"), Cat.transform.position);
+		Assert.True (Active ("BathWater"));
+		Play ("wait 5.5");
+		Assert.Equal (1f, Find ("Foam").transform.localScale.x, 2);
+		Assert.False (Active ("BathWater"));
+		string afterBath = score.text;
+
+		Play ("enter Fridge", "tap OpenFridge");
+		Assert.Equal (e_CAT_ANIMATION_TYPE.CATANIM_FRIDGE_TYPE, Anim);
+		Assert.Equal (At ("FridgePoint"), Cat.transform.position);
+		Play ("wait 3");
+		Assert.Equal (270f, Find ("FridgeDoor").transform.localEulerAngles.y, 1);
+		Assert.Equal (int.Parse (afterBath) + 130, int.Parse (score.text));
+		Assert.Empty (Targets);
+		Assert.True (Active ("LevelComplete"));
+		NoException ();
+	}
+
+	// The locked button shows the wait left (mm:ss, fill of 40 s), ignores touches, then unlocks.
+	[Fact]
+	public void Rule_CooldownShowsRemainingTimeAndFillThenUnlocks ()
+	{
+		ToLevel (16);
+		Go ();
+		Play ("enter RotateSwing", "tap Rotate", "wait 10.5", "leave RotateSwing", "enter RotateSwing", "wait 0.5");
+		float left = Find ("RotateSwing").GetComponent<ObjectID> ()._fWaitingTime;
+		Assert.InRange (left, 29f, 30f);
+		Assert.Equal ("00:29", Label ("RotateTimer").text);
+		Assert.Equal (left / 40f, Find ("RotateFade").GetComponent<Image> ().fillAmount, 3);
+		Play ("tap Rotate");
+		Assert.Null (Cat.transform.parent);
+
+		Play ("wait 30");
+		Assert.False (Active ("RotateTimer") || Active ("RotateFade"));
+		Assert.True (Find ("Rotate").GetComponent<Button> ().interactable);
+		Play ("tap Rotate");
+		Assert.Equal (e_CAT_ANIMATION_TYPE.CATANIM_WSING_TYPE, Anim);
+		NoException ();
+	}
+
+	// Time up on the dog level: the cat ate and was never caught, so the level completes.
+	[Fact]
+	public void Rule_TimeUpOnTheDogLevelCompletesWhenTheCatAteAndEscaped ()
+	{
+		TutorialsSeen ();
+		ToLevel (8);
+		Play ("tap OK", "wait 8", "enter FoodTrigger", "wait 11");
+		Assert.True (DogFollowScript.Instance._bIsStartFollowingCat);
+		Play ("wait 46");
+		Assert.True (Active ("LevelComplete") && !Active ("LevelFailed"));
+		NoException ();
+	}
+
+	[Theory]
+	[InlineData (3, "01 : 00", 60f)]
+	[InlineData (4, "01 : 10", 70f)]
+	public void Rule_TimerGets25SecondsOnlyPastLevel3 (int level, string shown, float seconds)
+	{
+		ToLevel (level);
+		Assert.Equal (shown, Label ("MissionTime").text);
+		Assert.Equal (seconds, StaticVariables._fTimerForLevels);
+	}
+
+	[Fact]
+	public void Rule_LevelWithSeveralTargetsCompletesOnlyWhenAllAreDone ()
+	{
+		ToLevel (12);
+		Go ();
+		Assert.Equal (2, Targets [2]._iCount);
+		Play ("enter Coin1", "wait 1");
+		Assert.Equal (1, Targets [2]._iCount);
+		Play ("enter Coin2", "enter PoleTrigger", "tap ScratchPole", "wait 10.5");
+		Assert.Equal (e_LEVELSTATE.Eat_Food, Targets.Single ().mState);
+		Assert.False (Active ("LevelComplete"));
+		Assert.Equal (e_GAME_STATE.GamePlay, StaticVariables.mGameState);
+
+		Play ("enter FoodTrigger", "tap Eat", "wait 10.5");
+		Assert.Empty (Targets);
+		Assert.True (Active ("LevelComplete"));
+		NoException ();
+	}
+
+	// While busy the cat earns 5 a second, shown and towards a Score target; it stops at the end.
+	[Fact]
+	public void Rule_BusyCatEarnsFivePerSecondTowardsTheScoreTarget ()
+	{
+		ToLevel (10);
+		Go ();
+		Text score = Label ("Score");
+		LevelTargets goal = Targets [0];
+		Assert.Equal (e_LEVELSTATE.Score, goal.mState);
+		Play ("enter FoodTrigger", "tap Eat", "wait 3.1");
+		Assert.Equal ("15", score.text);
+		Assert.Equal (160, goal._iCount);
+
+		Play ("wait 7.5");
+		Assert.Equal ("150", score.text);
+		Assert.Equal (25, goal._iCount);
+		Play ("wait 2");
+		Assert.Equal ("150", score.text);
+		Assert.False (Active ("LevelComplete"));
+
+		Play ("hit TV", "wait 1");
+		Assert.True (Active ("LevelComplete"));
+		NoException ();
+	}
+}
