@@ -5,7 +5,10 @@
  */
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior (DisableTestParallelization = true)]
 
@@ -39,6 +42,18 @@ public abstract class GameTest : IDisposable
 	{
 		GameObject go = GameObject.Find (name);
 		return go != null && go.activeInHierarchy;
+	}
+
+	// The text of the first object NAME that has a Text, shown or not.
+	protected static string Label (string name)
+	{
+		return EngineLoop.AllObjects ().First (o => o.name == name && o.GetComponent<Text> () != null).GetComponent<Text> ().text;
+	}
+
+	// No script threw or logged an error.
+	protected static void NoException ()
+	{
+		Assert.DoesNotContain (Debug.lines, l => l.StartsWith ("Exception") || l.StartsWith ("Error"));
 	}
 
 	public void Dispose ()

@@ -32,7 +32,7 @@ public class GameplayTests : GameTest
 		Play ("tap OK", "wait 1");
 	}
 
-	static Text Label (string name)
+	static Text TextNamed (string name)
 	{
 		return Find (name).GetComponent<Text> ();
 	}
@@ -59,11 +59,6 @@ public class GameplayTests : GameTest
 		return GameObject.Find (name);
 	}
 
-	static void NoException ()
-	{
-		Assert.DoesNotContain (Debug.lines, l => l.StartsWith ("Exception"));
-	}
-
 	[Fact]
 	public void Job13_LevelStartsWithChosenCatMissionsAndCountdownThenTimeUpFails ()
 	{
@@ -79,8 +74,8 @@ public class GameplayTests : GameTest
 
 		Assert.Equal (e_GAME_STATE.Missions, StaticVariables.mGameState);
 		Assert.True (Active ("Missions") && !Active ("PlayArea"));
-		Assert.Equal ("3", Label ("MissionLevel").text);
-		Assert.Equal ("01 : 00", Label ("MissionTime").text);
+		Assert.Equal ("3", TextNamed ("MissionLevel").text);
+		Assert.Equal ("01 : 00", TextNamed ("MissionTime").text);
 		Transform rows = Find ("MissionList").transform;
 		Assert.Equal (1, rows.childCount);
 		Assert.Equal ("Mission9", rows.GetChild (0).GetComponent<Image> ().sprite.name);
@@ -91,7 +86,7 @@ public class GameplayTests : GameTest
 		Assert.True (Active ("PlayArea") && Active ("TCKInput") && Active ("MiniMap") && !Active ("Missions"));
 		Play ("wait 10");
 		Assert.InRange (StaticVariables._fTimerForLevels, 49.2f, 49.5f);
-		Assert.Equal ("00 : 50", Label ("Time").text);
+		Assert.Equal ("00 : 50", TextNamed ("Time").text);
 
 		Play ("wait 50");
 		Assert.True (Active ("LevelFailed"));
@@ -105,22 +100,22 @@ public class GameplayTests : GameTest
 		ToLevel (1);
 		Go ();
 		Assert.True (Active ("Instructions"));
-		Assert.Equal ("* Move JoyStick To move player.", Label ("InsText1").text);
+		Assert.Equal ("* Move JoyStick To move player.", TextNamed ("InsText1").text);
 		Assert.True (Active ("JoyStickHand") && !Active ("JumpButton") && !Active ("MiniMap"));
 		float held = StaticVariables._fTimerForLevels;
 
 		Play ("stick 0 1", "stick 0 0");
-		Assert.Equal ("* Tap to make Cat Jump.", Label ("InsText1").text);
+		Assert.Equal ("* Tap to make Cat Jump.", TextNamed ("InsText1").text);
 		Assert.True (Active ("JumpHand") && Active ("JumpButton") && !Active ("JoyStickHand"));
 
 		Play ("press jumpBtn");
-		Assert.Equal ("* Press to pause the game", Label ("InsText2").text);
+		Assert.Equal ("* Press to pause the game", TextNamed ("InsText2").text);
 		Assert.True (Active ("PauseHand"));
 		string[][] hints = { new [] { "* Game Play time", "TimerHand" }, new [] { "* Game Score", "ScoreHand" },
 			new [] { "* Press to Check for MISSIONS", "MissionHand" } };
 		foreach (string[] h in hints) {
 			Play ("tap INS_OK");
-			Assert.Equal (h [0], Label ("InsText2").text);
+			Assert.Equal (h [0], TextNamed ("InsText2").text);
 			Assert.True (Active (h [1]));
 		}
 		Assert.Equal (1, PlayerPrefs.GetInt (StaticVariables._sInstructiona + 1));
@@ -132,7 +127,7 @@ public class GameplayTests : GameTest
 		Assert.True (StaticVariables._fTimerForLevels < held - 0.9f);
 
 		Play ("enter FoodTrigger");
-		Assert.Equal ("* Press Eat Button to make cat to EAT food.", Label ("InsText1").text);
+		Assert.Equal ("* Press Eat Button to make cat to EAT food.", TextNamed ("InsText1").text);
 		Assert.True (Active ("EatHand"));
 		Assert.Equal (1, PlayerPrefs.GetInt (StaticVariables._sInstructiona + 2));
 		Play ("tap Eat");
@@ -141,7 +136,7 @@ public class GameplayTests : GameTest
 
 		ToLevel (8);
 		Go ();
-		Assert.Equal ("* Escape from DOG after eating food and Survive.", Label ("InsText2").text);
+		Assert.Equal ("* Escape from DOG after eating food and Survive.", TextNamed ("InsText2").text);
 		Assert.Equal (1, PlayerPrefs.GetInt (StaticVariables._sInstructiona + 5));
 		Assert.False (Active ("MiniMap"));
 		Play ("tap INS_OK", "wait 1");
@@ -194,7 +189,7 @@ public class GameplayTests : GameTest
 		TutorialsSeen ();
 		ToLevel (1);
 		Go ();
-		Text score = Label ("Score");
+		Text score = TextNamed ("Score");
 		Assert.False (Active ("Instructions") || Active ("Eat"));
 		Play ("enter FoodTrigger");
 		Assert.True (Active ("Eat"));
@@ -221,11 +216,11 @@ public class GameplayTests : GameTest
 	{
 		ToLevel (12);
 		Go ();
-		Text score = Label ("Score");
+		Text score = TextNamed ("Score");
 		Play ("enter PoleTrigger");
 		Assert.True (Active ("ScratchPole") && !Active ("ScratchPoleTimer"));
 		Play ("tap ScratchPole");
-		Assert.Equal ("Swipe to Scratch..", Label ("InGameIns").text);
+		Assert.Equal ("Swipe to Scratch..", TextNamed ("InGameIns").text);
 		Assert.Equal (e_CAT_ANIMATION_TYPE.ScratchPole, Anim);
 
 		Play ("drag 100 100 300 100");
@@ -250,7 +245,7 @@ public class GameplayTests : GameTest
 	{
 		ToLevel (15);
 		Go ();
-		Text score = Label ("Score");
+		Text score = TextNamed ("Score");
 		Play ("enter WashingMachineTrigger", "tap WashingMachine");
 		Assert.Equal (e_CAT_ANIMATION_TYPE.Sit, Anim);
 		Assert.Equal (e_GAME_STATE.GAME_STATE_OBJFALL, StaticVariables.mGameState);
@@ -273,7 +268,7 @@ public class GameplayTests : GameTest
 	{
 		ToLevel (5);
 		Go ();
-		Text score = Label ("Score");
+		Text score = TextNamed ("Score");
 		Play ("enter SwimmingPool", "tap Swim");
 		Assert.Equal (e_CAT_ANIMATION_TYPE.CATANIM_SWIM_TYPE, Anim);
 		Assert.Equal ("PoolFloat", Cat.transform.parent.name);
@@ -297,7 +292,7 @@ public class GameplayTests : GameTest
 		PlayerPrefs.SetInt ("Cat_WheelAchievements", 9);
 		ToLevel (9);
 		Go ();
-		Text score = Label ("Score");
+		Text score = TextNamed ("Score");
 		Play ("enter RotateSwing");
 		Play ("tap Rotate");
 		Assert.Equal (e_CAT_ANIMATION_TYPE.CATANIM_WSING_TYPE, Anim);
@@ -318,7 +313,7 @@ public class GameplayTests : GameTest
 	{
 		ToLevel (7);
 		Go ();
-		Text score = Label ("Score");
+		Text score = TextNamed ("Score");
 		Play ("enter Door", "tap OpenDoor", "wait 1.2");
 		Assert.Equal (45f, Find ("DoorPanel").transform.localEulerAngles.y, 1);
 		Assert.Null (Find ("Door").GetComponent<BoxCollider> ());
@@ -357,7 +352,7 @@ public class GameplayTests : GameTest
 		Play ("enter RotateSwing", "tap Rotate", "wait 10.5", "leave RotateSwing", "enter RotateSwing", "wait 0.5");
 		float left = Find ("RotateSwing").GetComponent<ObjectID> ()._fWaitingTime;
 		Assert.InRange (left, 29f, 30f);
-		Assert.Equal ("00:29", Label ("RotateTimer").text);
+		Assert.Equal ("00:29", TextNamed ("RotateTimer").text);
 		Assert.Equal (left / 40f, Find ("RotateFade").GetComponent<Image> ().fillAmount, 3);
 		Play ("tap Rotate");
 		Assert.Null (Cat.transform.parent);
@@ -389,7 +384,7 @@ public class GameplayTests : GameTest
 	public void Rule_TimerGets25SecondsOnlyPastLevel3 (int level, string shown, float seconds)
 	{
 		ToLevel (level);
-		Assert.Equal (shown, Label ("MissionTime").text);
+		Assert.Equal (shown, TextNamed ("MissionTime").text);
 		Assert.Equal (seconds, StaticVariables._fTimerForLevels);
 	}
 
@@ -418,7 +413,7 @@ public class GameplayTests : GameTest
 	{
 		ToLevel (10);
 		Go ();
-		Text score = Label ("Score");
+		Text score = TextNamed ("Score");
 		LevelTargets goal = Targets [0];
 		Assert.Equal (e_LEVELSTATE.Score, goal.mState);
 		Play ("enter FoodTrigger", "tap Eat", "wait 3.1");

@@ -26,11 +26,6 @@ public class LevelEndTests : GameTest
 		Play ("hit TV", "wait 5");
 	}
 
-	static string Label (string name)
-	{
-		return EngineLoop.AllObjects ().First (o => o.name == name && o.GetComponent<Text> () != null).GetComponent<Text> ().text;
-	}
-
 	static int StarsShown ()
 	{
 		return new [] { "Star1", "Star2", "Star3" }.Count (s => GameObject.Find (s).GetComponent<Image> ().enabled);
@@ -39,11 +34,6 @@ public class LevelEndTests : GameTest
 	static string Scene ()
 	{
 		return SceneManager.GetActiveScene ().name;
-	}
-
-	static void NoException ()
-	{
-		Assert.DoesNotContain (Debug.lines, l => l.StartsWith ("Exception"));
 	}
 
 	[Fact]

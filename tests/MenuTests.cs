@@ -40,18 +40,8 @@ public class MenuTests : GameTest
 		return EngineLoop.AllObjects ().Any (o => o.name == panel && o.activeInHierarchy && o.transform.parent != null && o.transform.parent.name == "Canvas");
 	}
 
-	static string Label (string name)
-	{
-		return Any (name).GetComponent<Text> ().text;
-	}
-
 	static string Scene {
 		get { return SceneManager.GetActiveScene ().name; }
-	}
-
-	static void NoException ()
-	{
-		Assert.DoesNotContain (Debug.lines, l => l.StartsWith ("Exception") || l.StartsWith ("Error"));
 	}
 
 	[Fact]

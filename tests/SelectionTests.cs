@@ -33,19 +33,9 @@ public class SelectionTests : GameTest
 		Play ("tap Level" + level, "wait 3");
 	}
 
-	static string Label (string name)
-	{
-		return GameObject.Find (name).GetComponent<Text> ().text;
-	}
-
 	static float Fill (string name)
 	{
 		return GameObject.Find (name).GetComponent<Image> ().fillAmount;
-	}
-
-	static void NoException ()
-	{
-		Assert.DoesNotContain (Debug.lines, l => l.StartsWith ("Exception"));
 	}
 
 	[Fact]
