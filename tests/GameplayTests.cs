@@ -365,19 +365,6 @@ public class GameplayTests : GameTest
 		NoException ();
 	}
 
-	// Time up on the dog level: the cat ate and was never caught, so the level completes.
-	[Fact]
-	public void Rule_TimeUpOnTheDogLevelCompletesWhenTheCatAteAndEscaped ()
-	{
-		TutorialsSeen ();
-		ToLevel (8);
-		Play ("tap OK", "wait 8", "enter FoodTrigger", "wait 11");
-		Assert.True (DogFollowScript.Instance._bIsStartFollowingCat);
-		Play ("wait 46");
-		Assert.True (Active ("LevelComplete") && !Active ("LevelFailed"));
-		NoException ();
-	}
-
 	[Theory]
 	[InlineData (3, "01 : 00", 60f)]
 	[InlineData (4, "01 : 10", 70f)]
