@@ -116,7 +116,7 @@ public static class Host
 			EngineLoop.Step ();
 			break;
 		case "hit":
-			GameObject hit = Named (arg);
+			GameObject hit = Touched (arg);
 			if (hit != null && CatController.Instance)
 				Call (CatController.Instance.gameObject, "OnControllerColliderHit", new ControllerColliderHit (hit.GetComponent<Collider> (), hit.transform.position));
 			EngineLoop.Step ();
@@ -204,16 +204,11 @@ public static class Host
 	// Both sides of a trigger between the cat and NAME are told, each with the other's collider.
 	static void Trigger (string name, string method)
 	{
-		GameObject other = Named (name);
+		GameObject other = Touched (name);
 		if (other == null || !CatController.Instance)
 			return;
-		Collider col = other.GetComponent<Collider> ();
-		if (col == null) {
-			Console.WriteLine ("  " + name + " has no trigger");
-			return;
-		}
 		GameObject cat = CatController.Instance.gameObject;
-		Call (cat, method, col);
+		Call (cat, method, other.GetComponent<Collider> ());
 		Call (other, method, cat.GetComponent<Collider> ());
 	}
 
@@ -230,6 +225,15 @@ public static class Host
 	{
 		GameObject go = EngineLoop.AllObjects ().FirstOrDefault (o => o.name == name && o.activeInHierarchy)
 			?? EngineLoop.AllObjects ().FirstOrDefault (o => o.name == name);
+		if (go == null)
+			Console.WriteLine ("  no object " + name);
+		return go;
+	}
+
+	// The engine raises triggers and hits only with an active object whose collider is on.
+	static GameObject Touched (string name)
+	{
+		GameObject go = EngineLoop.AllObjects ().FirstOrDefault (o => o.name == name && o.activeInHierarchy && o.GetComponent<Collider> () != null && o.GetComponent<Collider> ().enabled);
 		if (go == null)
 			Console.WriteLine ("  no object " + name);
 		return go;

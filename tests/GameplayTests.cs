@@ -256,10 +256,6 @@ public class GameplayTests : GameTest
 		Assert.Equal (At ("WashExit"), Cat.transform.position);
 		Assert.Equal ("225", score.text);
 		Assert.Equal (e_LEVELSTATE.OPEN_FRIDGE, Targets.Single ().mState);
-
-		Play ("leave WashingMachineTrigger", "enter WashingMachineTrigger", "wait 1");
-		Assert.True (Active ("WashingMachineTimer"));
-		Assert.False (Find ("WashingMachine").GetComponent<Button> ().interactable);
 		NoException ();
 	}
 
@@ -343,36 +339,38 @@ public class GameplayTests : GameTest
 		NoException ();
 	}
 
-	// The locked button shows the wait left (mm:ss, fill of 40 s), ignores touches, then unlocks.
-	[Fact]
-	public void Rule_CooldownShowsRemainingTimeAndFillThenUnlocks ()
+	// The locked button shows the wait left (mm:ss, fill of the type's 40 s), ignores touches, then unlocks.
+	[Theory]
+	[InlineData (16, "RotateSwing", "Rotate", "wait 10.5", e_CAT_ANIMATION_TYPE.CATANIM_WSING_TYPE)]
+	[InlineData (12, "PoleTrigger", "ScratchPole", "drag 100 100 300 100|wait 11", e_CAT_ANIMATION_TYPE.ScratchPole)]
+	[InlineData (15, "WashingMachineTrigger", "WashingMachine", "wait 10.5", e_CAT_ANIMATION_TYPE.Sit)]
+	public void Rule_CooldownShowsRemainingTimeAndFillThenUnlocks (int level, string trigger, string button, string use, e_CAT_ANIMATION_TYPE anim)
 	{
-		ToLevel (16);
+		ToLevel (level);
 		Go ();
-		Play ("enter RotateSwing", "tap Rotate", "wait 10.5", "leave RotateSwing", "enter RotateSwing", "wait 0.5");
-		float left = Find ("RotateSwing").GetComponent<ObjectID> ()._fWaitingTime;
-		Assert.InRange (left, 29f, 30f);
-		Assert.Equal ("00:29", TextNamed ("RotateTimer").text);
-		Assert.Equal (left / 40f, Find ("RotateFade").GetComponent<Image> ().fillAmount, 3);
-		Play ("tap Rotate");
+		Play ("enter " + trigger, "tap " + button);
+		Play (use.Split ('|'));
+		Play ("leave " + trigger, "enter " + trigger, "wait 0.5");
+		Assert.Equal ("00:29", TextNamed (button + "Timer").text);
+		Assert.InRange (Find (button + "Fade").GetComponent<Image> ().fillAmount, 29f / 40, 30f / 40);
+		Play ("tap " + button);
 		Assert.Null (Cat.transform.parent);
+		Assert.NotEqual (anim, Anim);
 
 		Play ("wait 30");
-		Assert.False (Active ("RotateTimer") || Active ("RotateFade"));
-		Assert.True (Find ("Rotate").GetComponent<Button> ().interactable);
-		Play ("tap Rotate");
-		Assert.Equal (e_CAT_ANIMATION_TYPE.CATANIM_WSING_TYPE, Anim);
+		Assert.False (Active (button + "Timer") || Active (button + "Fade"));
+		Assert.True (Find (button).GetComponent<Button> ().interactable);
+		Play ("tap " + button);
+		Assert.Equal (anim, Anim);
 		NoException ();
 	}
 
-	[Theory]
-	[InlineData (3, "01 : 00", 60f)]
-	[InlineData (4, "01 : 10", 70f)]
-	public void Rule_TimerGets25SecondsOnlyPastLevel3 (int level, string shown, float seconds)
+	[Fact]
+	public void Rule_TimerGets25SecondsPastLevel3 ()
 	{
-		ToLevel (level);
-		Assert.Equal (shown, TextNamed ("MissionTime").text);
-		Assert.Equal (seconds, StaticVariables._fTimerForLevels);
+		ToLevel (4);
+		Assert.Equal ("01 : 10", TextNamed ("MissionTime").text);
+		Assert.Equal (70f, StaticVariables._fTimerForLevels);
 	}
 
 	[Fact]

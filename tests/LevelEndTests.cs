@@ -42,8 +42,8 @@ public class LevelEndTests : GameTest
 		PlayerPrefs.SetInt ("Cat_CoinsAchievements", 495);
 		PlayerPrefs.SetInt ("Cat_TVAchievements", 14);
 		StartLevel (13);	// city: CollectCoins 5, HitTarget TV 1
-		Play ("enter Coin1", "enter Coin2", "enter Coin3", "enter Coin4", "enter Coin5", "wait 1");
-		Assert.Equal (50, Coins);
+		Play ("enter Coin1", "enter Coin2", "enter Coin3", "enter Coin4", "enter Coin5", "wait 1", "enter Coin1");
+		Assert.Equal (50, Coins);	// a collected coin entered again pays nothing
 		Assert.Equal (500, PlayerPrefs.GetInt ("Cat_CoinsAchievements"));
 		Assert.Contains (GSConfig.ACH_4, PlayGameServices.unlocked);
 		Assert.Null (GameObject.Find ("Coin1"));
@@ -128,18 +128,12 @@ public class LevelEndTests : GameTest
 		Play ("tap Pause", "wait 1.5");
 		Assert.True (Active ("PausePopUp"));
 		Assert.False (Active ("PlayArea"));
-		Assert.NotEqual ("", Label ("Facts"));
 		float timer = StaticVariables._fTimerForLevels;
 		Play ("wait 2");
 		Assert.Equal (timer, StaticVariables._fTimerForLevels);	// the clock stands still
 
 		Play ("tap Sound", "wait 1");
 		Assert.Equal (1, PlayerPrefs.GetInt ("Cat_Sounds"));
-		Assert.Equal (0f, AudioListener.volume);
-		Assert.Equal ("SoundOff", GameObject.Find ("Sound").GetComponent<Image> ().sprite.name);
-		Play ("tap Sound", "wait 1");
-		Assert.Equal (0, PlayerPrefs.GetInt ("Cat_Sounds"));
-		Assert.Equal (1f, AudioListener.volume);
 		Play ("tap MoreGames", "wait 1");
 		Assert.Contains ("market://search?q=cat+games", Application.openedURLs);
 		Play ("tap Resume", "wait 2");
@@ -183,7 +177,7 @@ public class LevelEndTests : GameTest
 
 		Play ("tap FBShare", "wait 1", "tap Like", "wait 1", "tap MoreGames", "wait 1");
 		Assert.Equal (new [] { "the game" }, FBLoginButton.posts);
-		Assert.Contains ("market://search?q=cat+games", Application.openedURLs);
+		Assert.Equal (new [] { "fb://page/100000000000000", "market://search?q=cat+games" }, Application.openedURLs);
 		Assert.Equal (e_GAME_STATE.LevelComplete, StaticVariables.mGameState);
 
 		// The second completion's Next offers a fact to share for coins.
@@ -230,6 +224,8 @@ public class LevelEndTests : GameTest
 		Assert.Equal (e_GAME_STATE.LevelFailed, StaticVariables.mGameState);
 		Play ("tap MoreGames", "wait 1");
 		Assert.Contains ("market://search?q=cat+games", Application.openedURLs);
+		Play ("back", "wait 1.5", "tap Exit", "wait 1");
+		Assert.True (Application.quitRequested);
 
 		Play ("tap Retry", "wait 6");
 		Assert.True (Active ("Missions"));

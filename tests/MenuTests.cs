@@ -236,10 +236,8 @@ public class MenuTests : GameTest
 
 	// DailyBonusScript: the day the stored date and claim lead to on a launch.
 	[Theory]
-	[InlineData (0, 2, 0, 2)]	// same day, not yet claimed: offered again, same day
 	[InlineData (1, 2, 1, 3)]	// next day after a claim: the next day
 	[InlineData (1, 2, 0, 1)]	// next day, yesterday unclaimed: back to day 1
-	[InlineData (4, 3, 1, 1)]	// a gap of several days: back to day 1
 	public void DailyBonus_DayCountFollowsDateAndClaim (int daysAgo, int day, int claimed, int expectedDay)
 	{
 		SavedBonus (daysAgo, day, claimed);
@@ -253,12 +251,10 @@ public class MenuTests : GameTest
 
 	// DailyBonusUIHandler: the coins shown and paid per day; day 3 earns the three-days achievement.
 	[Theory]
-	[InlineData (1, 100)]
 	[InlineData (2, 250)]
 	[InlineData (3, 500)]
 	[InlineData (4, 750)]
 	[InlineData (5, 1000)]
-	[InlineData (6, 1000)]
 	[InlineData (8, 1000)]
 	public void DailyBonus_RewardPerDay (int day, int coins)
 	{

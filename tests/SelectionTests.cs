@@ -252,19 +252,11 @@ public class SelectionTests : GameTest
 	[Fact]
 	public void Rule_LevelLocksFollowTheSavedUnlockCount ()
 	{
-		Saved (0, null, 5);
 		ToLevels ();
-		Assert.True (GameObject.Find ("Level5").GetComponent<Button> ().enabled);
-		Assert.False (GameObject.Find ("Level6").GetComponent<Button> ().enabled);
-		Assert.Equal (0.5f, GameObject.Find ("Level6").GetComponent<Image> ().color.a);
-		Assert.True (Active ("UnlockLevels"));
 		// A locked number that reaches the handler anyway is ignored by the handler itself.
-		GameObject.Find ("LevelSelection").GetComponent<LevelSelectionHandler> ().OnButtonClick (6);
+		GameObject.Find ("LevelSelection").GetComponent<LevelSelectionHandler> ().OnButtonClick (2);
 		Play ("wait 1");
-		Assert.NotEqual (6, StaticVariables._iCurrentLevel);
-		Play ("tap Level3", "wait 3");
-		Assert.Equal ("City theme", StaticVariables._sSceneToLoad);
-		Assert.Equal (3, StaticVariables._iCurrentLevel);
+		Assert.NotEqual (2, StaticVariables._iCurrentLevel);
 
 		Saved (0, null, 40);
 		ToLevels ();

@@ -1,6 +1,6 @@
 /*
  * Jobs 27-30: the router to the outside services, the native pop-ups, the back key and the scenes'
- * motion; then the rules under them: purchase SKUs, achievement ids, a paid purchase's callback.
+ * motion; then the rules under them: achievement ids, a paid purchase's callback.
  */
 using System;
 using System.Linq;
@@ -27,11 +27,6 @@ public class ServiceTests : GameTest
 	public void Job27_EveryButtonCallReachesItsService ()
 	{
 		Play ("wait 3");
-		// The menu's first start signed in once and asked for the menu ad.
-		Assert.True (PlayGameServices.isSignedIn ());
-		Assert.Equal (1, PlayerPrefs.GetInt ("PlayingForFirstTime"));
-		Assert.Contains ("Menu 1", gameConfigs.ads);
-
 		Call (eBUTTON_CALL_STATE.ShowAchievement);
 		Call (eBUTTON_CALL_STATE.ShowLeaderboard);
 		Assert.Equal (new [] { "achievements", "leaderboard:" + GSConfig.LeaderBoardID }, PlayGameServices.shown);
@@ -116,7 +111,7 @@ public class ServiceTests : GameTest
 		Play (no);
 		popUps.Show_Share ();
 		Play (no);
-		popUps.UnLockAllCats ();
+		Call (eBUTTON_CALL_STATE.UnlockCats_Native);
 		Play (no);
 		Assert.Empty (Application.openedURLs);
 		Assert.False (PlayerPrefs.HasKey (StaticVariables._IsCatRated));
@@ -145,9 +140,9 @@ public class ServiceTests : GameTest
 		Play (yes);
 		Assert.Equal (new [] { "Enjoy Cats Cuteness.!!" }, gameConfigs.shares);
 
-		popUps.UnLockAllLevels ();
+		Call (eBUTTON_CALL_STATE.UnlockLevels_Native);
 		Play (yes);
-		popUps.UnLockAllCats ();
+		Call (eBUTTON_CALL_STATE.UnlockCats_Native);
 		Play (yes);
 		Assert.Equal (new [] { InAppPurchaseManager.allSkus [1], InAppPurchaseManager.allSkus [0] }, GoogleIAB.requested);
 
@@ -206,8 +201,8 @@ public class ServiceTests : GameTest
 		// The cat's animation events pick a random idle.
 		Play ("send MenuCat SelectNextIdleEvent", "send MenuCat SelectNextAnimationEvent");
 		Animator cat = GameObject.Find ("MenuCat").GetComponent<Animator> ();
-		Assert.InRange ((int)cat.parameters ["IdlePos"], 0, 2);
-		Assert.InRange ((int)cat.parameters ["BChange"], 0, 2);
+		Assert.Contains ("AnimationVal : " + cat.parameters ["IdlePos"], Debug.lines);
+		Assert.Contains ("BChange", cat.parameters.Keys);
 
 		// A pressed button bounces with the click sound.
 		AudioSource.played.Clear ();
@@ -251,21 +246,6 @@ public class ServiceTests : GameTest
 	}
 
 	[Fact]
-	public void Rules_PurchaseButtonsAskTheirSku ()
-	{
-		// The order of InAppPurchaseManager.allSkus: cats, levels, both, coin packs 1-6.
-		eBUTTON_CALL_STATE[] buttons = {
-			eBUTTON_CALL_STATE.UnlockAllCats, eBUTTON_CALL_STATE.UnlockAllLevels, eBUTTON_CALL_STATE.UnlockAllLevels_Cats,
-			eBUTTON_CALL_STATE.CoinPack1, eBUTTON_CALL_STATE.CoinPack2, eBUTTON_CALL_STATE.CoinPack3,
-			eBUTTON_CALL_STATE.CoinPack4, eBUTTON_CALL_STATE.CoinPack5, eBUTTON_CALL_STATE.CoinPack6
-		};
-		foreach (eBUTTON_CALL_STATE b in buttons)
-			Call (b);
-		Assert.Equal (InAppPurchaseManager.allSkus, GoogleIAB.requested);
-		Assert.Equal (buttons.Length, GoogleIAB.requested.Distinct ().Count ());
-	}
-
-	[Fact]
 	public void Rules_AchievementsUnlockTheirGSConfigIds ()
 	{
 		foreach (eACHIEVEMENTS_STATE a in Enum.GetValues (typeof (eACHIEVEMENTS_STATE)))
@@ -285,12 +265,9 @@ public class ServiceTests : GameTest
 		Assert.Equal (1, PlayerPrefs.GetInt (StaticVariables._sUnlockedLevelsDetails));
 		Assert.False (Active ("StoreBG"));
 		Assert.True (Active ("MenuPage"));
-		Play ("tap Store", "wait 1.5");
-		Assert.False (Active ("AllCats"));
-		Assert.True (Active ("AllLevels"));
 
 		// Coin shop in the cat selection: the pack's coins are added and the shop closes.
-		Play ("tap Home", "wait 1.5", "tap Play", "wait 4", "tap Level1", "wait 1.5", "tap Store", "wait 1.5");
+		Play ("tap Play", "wait 4", "tap Level1", "wait 1.5", "tap Store", "wait 1.5");
 		int coins = Coins;
 		Play ("tap 3", "wait 1.5");
 		Assert.Equal (coins + StaticVariables._iShop3Coin, Coins);

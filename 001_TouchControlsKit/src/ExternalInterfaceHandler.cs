@@ -305,10 +305,12 @@ public class ExternalInterfaceHandler : MonoBehaviour
 				break;
             case eBUTTON_CALL_STATE.UnlockCats_Native:
                 {
+                    UnlockCatsNative();
                 }
                 break;
             case eBUTTON_CALL_STATE.UnlockLevels_Native:
                 {
+                    UnlockLevelsNative();
                 }
                 break;
 

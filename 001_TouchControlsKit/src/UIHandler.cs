@@ -713,6 +713,7 @@ public class UIHandler : MonoBehaviour
 	}
 	private void OnFBLike(){
 		StaticVariables.mGameState= e_GAME_STATE.LevelComplete;
+		ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.FBLike,string.Empty,null,eACHIEVEMENTS_STATE.None,eADS_STATE.None);
 	}
 	
 	private void OnFBShare(){
@@ -853,6 +854,7 @@ public class UIHandler : MonoBehaviour
 	private void OnExitGameClick(){
 		Debug.Log("Show Rate Popup ");
 		StaticVariables.mGameState = mPrevState;
+		ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.Exit,string.Empty,null,eACHIEVEMENTS_STATE.None,eADS_STATE.None);
 	}
 
 	private void OnCloseExitGame(){
