@@ -12,9 +12,9 @@ using UnityEngine.UI;
 public static class GameplayScenes
 {
 	// The theme lists LevelManager keeps: _LevelObjects[i] is the room of the i-th level listed.
-	static readonly int[] Outdoor = { 1, 5, 8, 9, 14, 16, 19, 21, 24, 27, 29, 32, 35, 38, 40 };
-	static readonly int[] Indoor = { 2, 4, 7, 11, 12, 15, 18, 20, 23, 25, 28, 31, 33, 36, 39 };
-	static readonly int[] City = { 3, 6, 10, 13, 17, 22, 26, 30, 34, 37 };
+	public static readonly int[] Outdoor = { 1, 5, 8, 9, 14, 16, 19, 21, 24, 27, 29, 32, 35, 38, 40 };
+	public static readonly int[] Indoor = { 2, 4, 7, 11, 12, 15, 18, 20, 23, 25, 28, 31, 33, 36, 39 };
+	public static readonly int[] City = { 3, 6, 10, 13, 17, 22, 26, 30, 34, 37 };
 
 	// Per level: the timer LevelData starts with, then its targets ("STATE COUNT" or "HitTarget TYPE COUNT");
 	// "watcher" adds the NPC that fails the level when it turns. Dog levels are those whose target is
@@ -71,11 +71,9 @@ public static class GameplayScenes
 		GameObject cam = Make.Obj ("Main Camera", rig.transform);
 		cam.tag = "MainCamera";
 		cam.transform.localPosition = new Vector3 (0, 2.5f, -4);
-		cam.AddComponent<Camera> ();
 		cam.AddComponent<AudioListener> ();
 		cam.AddComponent<CameraRotationHandler> ();
 		GameObject staticCam = Make.Obj ("StaticCamera", null, false);
-		staticCam.AddComponent<Camera> ();
 
 		int[] levels = sceneName == "IndoorTheme" ? Indoor : sceneName == "City theme" ? City : Outdoor;
 		GameObject[] rooms = new GameObject[levels.Length];
@@ -204,7 +202,7 @@ public static class GameplayScenes
 		door.transform.localPosition = new Vector3 (0, 0, 10);
 		Make.Obj ("DoorPanel", door.transform);
 		door.tag = "Doors";
-		door.AddComponent<BoxCollider> ().isTrigger = true;
+		door.AddComponent<BoxCollider> ();
 
 		// Tray on the table: children: where the cat sits, the edge it pushes; the trigger is its child.
 		GameObject tray = Make.Obj ("Tray", r);
@@ -278,7 +276,7 @@ public static class GameplayScenes
 	{
 		GameObject go = At (parent, name, x, y, z).gameObject;
 		go.tag = tag;
-		go.AddComponent<BoxCollider> ().isTrigger = true;
+		go.AddComponent<BoxCollider> ();
 		return go;
 	}
 

@@ -95,7 +95,7 @@ public static class MenuScenes
 		Make.Obj ("CeilingFan").AddComponent<RotateGameobject> ()._fRotateSpeed = 45f;
 		Make.Obj ("Balloon").AddComponent<ObjectFloatingAnimation> ();
 		GameObject clouds = Make.Obj ("Clouds");
-		clouds.AddComponent<MeshRenderer> ();
+		clouds.AddComponent<Renderer> ();
 		clouds.AddComponent<UVMapping> ().XSpeed = 0.02f;
 	}
 

@@ -8,11 +8,6 @@ using UnityEngine.UI;
 
 public static class SelectionScene
 {
-	// Which theme scene a level plays in (the same lists LevelManager keeps).
-	static readonly int[] Outdoor = { 1, 5, 8, 9, 14, 16, 19, 21, 24, 27, 29, 32, 35, 38, 40 };
-	static readonly int[] Indoor = { 2, 4, 7, 11, 12, 15, 18, 20, 23, 25, 28, 31, 33, 36, 39 };
-	static readonly int[] City = { 3, 6, 10, 13, 17, 22, 26, 30, 34, 37 };
-
 	public static void Build ()
 	{
 		MenuScenes.AddSoundManager ();
@@ -33,9 +28,10 @@ public static class SelectionScene
 			levelHandler._LevelObj [i] = Make.Button (content.transform, "Level" + no, pick);
 			Make.Button (levelHandler._LevelObj [i].transform, "Level" + no + "Badge", pick);
 		}
-		levelHandler._OutdoorThemeNo.AddRange (Outdoor);
-		levelHandler._IndoorThemeNo.AddRange (Indoor);
-		levelHandler._CityThemeNo.AddRange (City);
+		// Which theme scene a level plays in: the lists the gameplay scenes keep.
+		levelHandler._OutdoorThemeNo.AddRange (GameplayScenes.Outdoor);
+		levelHandler._IndoorThemeNo.AddRange (GameplayScenes.Indoor);
+		levelHandler._CityThemeNo.AddRange (GameplayScenes.City);
 		GameObject unlockLevels = Button (levels, "UnlockLevels", send);
 		Popup (levels, levelsBG, unlockLevels, content.transform.parent.gameObject, Button (levels, "Back", send), Button (levels, "MoreGames", send), unlockLevels);
 		manager._gLevelSelectionUI = levels;

@@ -7,9 +7,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-public class GooglePurchase {
-	public string productId;
-}
+public class GooglePurchase { }
 
 public static class GoogleIABManager {
 	public static Action<GooglePurchase> purchaseSucceededEvent;
@@ -25,7 +23,7 @@ public static class GoogleIAB {
 		if (paid) {
 			Debug.Log("[Billing] " + sku + " paid");
 			if (GoogleIABManager.purchaseSucceededEvent != null)
-				GoogleIABManager.purchaseSucceededEvent(new GooglePurchase { productId = sku });
+				GoogleIABManager.purchaseSucceededEvent(new GooglePurchase());
 		} else {
 			Debug.Log("[Billing] " + sku + " unpaid");
 			if (GoogleIABManager.purchaseFailedEvent != null)

@@ -11,17 +11,9 @@ using System.Collections.Generic;
 
 public enum MNDialogResult { YES, NO, RATED, REMIND, DECLINED }
 
-// Base of the feature examples: UpdateToStartPos puts the on-screen layout back at its start.
+// Base of the feature examples: UpdateToStartPos has no on-screen layout to put back here.
 public class MNFeaturePreview : MonoBehaviour {
-	public float XStartPos = 10f;
-	public float YStartPos = 10f;
-	protected float StartX;
-	protected float StartY;
-
-	protected void UpdateToStartPos() {
-		StartX = XStartPos;
-		StartY = YStartPos;
-	}
+	protected void UpdateToStartPos() { }
 }
 
 public static class MNP {
@@ -106,11 +98,7 @@ public static class MNAndroidNative {
 }
 
 public static class MNIOSNative {
-	public static List<string> shown = new List<string>();
-
 	public static void showMessage(string title, string message, string ok) {
-		string popUp = title + ": " + message + " [" + ok + "]";
-		shown.Add(popUp);
-		Debug.Log("[Native] " + popUp);
+		Debug.Log("[Native] " + title + ": " + message + " [" + ok + "]");
 	}
 }

@@ -1,5 +1,5 @@
 /*
- * Stands in for the waypoint mover hoMove: once started (on Start when onStart, or by StartMove) it
+ * Stands in for the waypoint mover hoMove: once started (on Start, or by StartMove) it
  * moves its object from waypoint to waypoint at speed, facing where it goes, round and round, until
  * Stop; Pause holds it where it is and Resume goes on.
  */
@@ -8,14 +8,12 @@ using UnityEngine;
 public class hoMove : MonoBehaviour {
 	public Transform[] waypoints;
 	public float speed = 5f;
-	public bool onStart = true;
 
 	bool moving, paused;
 	int next;
 
 	void Start() {
-		if (onStart)
-			StartMove();
+		StartMove();
 	}
 
 	public void StartMove() {

@@ -12,7 +12,7 @@ using System.Reflection;
 
 public class iTween : MonoBehaviour {
 	public enum EaseType { linear, spring, easeInQuart, easeOutExpo, easeInOutExpo, easeInBack, easeOutBack, easeOutBounce }
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 
 	string kind;	// move, scale, rotate or value
 	bool by;	// MoveBy / RotateBy: the target is an amount added to the start
@@ -131,12 +131,7 @@ public class iTween : MonoBehaviour {
 
 	// World-space nodes, starting from where the object is.
 	Vector3[] Path() {
-		List<Vector3> nodes = new List<Vector3>();
-		if (args["path"] is Transform[])
-			foreach (Transform t in (Transform[])args["path"])
-				nodes.Add(t.position);
-		else
-			nodes.AddRange((Vector3[])args["path"]);
+		List<Vector3> nodes = new List<Vector3>((Vector3[])args["path"]);
 		if (nodes[0] != transform.position)
 			nodes.Insert(0, transform.position);
 		return nodes.ToArray();

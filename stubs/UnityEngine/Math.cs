@@ -13,28 +13,18 @@ namespace UnityEngine
 
 		public static Vector2 zero { get { return new Vector2 (0, 0); } }
 		public static Vector2 one { get { return new Vector2 (1, 1); } }
-		public static Vector2 up { get { return new Vector2 (0, 1); } }
-		public static Vector2 down { get { return new Vector2 (0, -1); } }
-		public static Vector2 left { get { return new Vector2 (-1, 0); } }
-		public static Vector2 right { get { return new Vector2 (1, 0); } }
 
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y); } }
 		public float sqrMagnitude { get { return x * x + y * y; } }
 		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
-		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2 (a.x + b.x, a.y + b.y); }
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
-		public static Vector2 operator - (Vector2 a) { return new Vector2 (-a.x, -a.y); }
 		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
-		public static Vector2 operator * (float d, Vector2 a) { return new Vector2 (a.x * d, a.y * d); }
 		public static Vector2 operator / (Vector2 a, float d) { return new Vector2 (a.x / d, a.y / d); }
 		public static bool operator == (Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 1e-10f; }
 		public static bool operator != (Vector2 a, Vector2 b) { return !(a == b); }
-		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
 		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
 
-		public static float Distance (Vector2 a, Vector2 b) { return (a - b).magnitude; }
-		public static float Dot (Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
 		public static Vector2 ClampMagnitude (Vector2 v, float max) { return v.sqrMagnitude > max * max ? v.normalized * max : v; }
 
 		public override bool Equals (object o) { return o is Vector2 && this == (Vector2)o; }
@@ -47,22 +37,17 @@ namespace UnityEngine
 		public float x, y, z;
 
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) { this.x = x; this.y = y; z = 0; }
 
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
-		public static Vector3 down { get { return new Vector3 (0, -1, 0); } }
 		public static Vector3 left { get { return new Vector3 (-1, 0, 0); } }
 		public static Vector3 right { get { return new Vector3 (1, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
-		public static Vector3 back { get { return new Vector3 (0, 0, -1); } }
 
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public Vector3 normalized { get { return Normalize (this); } }
-		public void Normalize () { this = Normalize (this); }
-		public void Set (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -75,18 +60,11 @@ namespace UnityEngine
 
 		public static Vector3 Normalize (Vector3 v) { float m = v.magnitude; return m > 1e-5f ? v / m : zero; }
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Magnitude (Vector3 v) { return v.magnitude; }
 		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { return LerpUnclamped (a, b, Mathf.Clamp01 (t)); }
 		public static Vector3 LerpUnclamped (Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
-		public static Vector3 ClampMagnitude (Vector3 v, float max) { return v.sqrMagnitude > max * max ? v.normalized * max : v; }
-		public static float Angle (Vector3 a, Vector3 b)
-		{
-			float d = (float)Math.Sqrt (a.sqrMagnitude * b.sqrMagnitude);
-			return d < 1e-15f ? 0 : (float)Math.Acos (Mathf.Clamp (Dot (a, b) / d, -1, 1)) * Mathf.Rad2Deg;
-		}
 		public static Vector3 MoveTowards (Vector3 a, Vector3 b, float maxDelta)
 		{
 			Vector3 v = b - a;
@@ -238,12 +216,6 @@ namespace UnityEngine
 			return new Quaternion (a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
 		}
 
-		public static float Angle (Quaternion a, Quaternion b)
-		{
-			float d = Math.Min (Math.Abs (Dot (a, b)), 1f);
-			return d > 0.999999f ? 0 : (float)Math.Acos (d) * 2 * Mathf.Rad2Deg;
-		}
-
 
 		public override bool Equals (object o) { return o is Quaternion && this == (Quaternion)o; }
 		public override int GetHashCode () { return x.GetHashCode () ^ (y.GetHashCode () << 2) ^ (z.GetHashCode () >> 2) ^ (w.GetHashCode () >> 1); }
@@ -258,21 +230,12 @@ namespace UnityEngine
 		public Color (float r, float g, float b) { this.r = r; this.g = g; this.b = b; a = 1; }
 
 		public static Color white { get { return new Color (1, 1, 1); } }
-		public static Color black { get { return new Color (0, 0, 0); } }
-		public static Color red { get { return new Color (1, 0, 0); } }
-		public static Color green { get { return new Color (0, 1, 0); } }
-		public static Color blue { get { return new Color (0, 0, 1); } }
-		public static Color yellow { get { return new Color (1, 0.92f, 0.016f); } }
-		public static Color gray { get { return new Color (0.5f, 0.5f, 0.5f); } }
-		public static Color grey { get { return gray; } }
-		public static Color clear { get { return new Color (0, 0, 0, 0); } }
 
 		public static Color operator * (Color c, float d) { return new Color (c.r * d, c.g * d, c.b * d, c.a * d); }
 		public static Color operator + (Color x, Color y) { return new Color (x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a); }
 		public static Color operator - (Color x, Color y) { return new Color (x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a); }
 		public static bool operator == (Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
 		public static bool operator != (Color x, Color y) { return !(x == y); }
-		public static Color Lerp (Color x, Color y, float t) { t = Mathf.Clamp01 (t); return x + (y - x) * t; }
 
 		public override bool Equals (object o) { return o is Color && this == (Color)o; }
 		public override int GetHashCode () { return r.GetHashCode () ^ (g.GetHashCode () << 2) ^ (b.GetHashCode () >> 2) ^ (a.GetHashCode () >> 1); }
@@ -284,37 +247,22 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public const float Infinity = float.PositiveInfinity;
-		public const float Epsilon = float.Epsilon;
 
 		public static float Abs (float f) { return Math.Abs (f); }
-		public static int Abs (int i) { return Math.Abs (i); }
 		public static float Sqrt (float f) { return (float)Math.Sqrt (f); }
 		public static float Sin (float f) { return (float)Math.Sin (f); }
-		public static float Cos (float f) { return (float)Math.Cos (f); }
-		public static float Tan (float f) { return (float)Math.Tan (f); }
-		public static float Atan2 (float y, float x) { return (float)Math.Atan2 (y, x); }
 		public static float Pow (float f, float p) { return (float)Math.Pow (f, p); }
 		public static float Sign (float f) { return f >= 0 ? 1 : -1; }
 		public static float Min (float a, float b) { return a < b ? a : b; }
-		public static int Min (int a, int b) { return a < b ? a : b; }
-		public static float Max (float a, float b) { return a > b ? a : b; }
-		public static int Max (int a, int b) { return a > b ? a : b; }
 		public static float Floor (float f) { return (float)Math.Floor (f); }
-		public static float Ceil (float f) { return (float)Math.Ceiling (f); }
-		public static float Round (float f) { return (float)Math.Round (f); }
 		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
 		public static int CeilToInt (float f) { return (int)Math.Ceiling (f); }
-		public static int RoundToInt (float f) { return (int)Math.Round (f); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-		public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp (v, 0, 1); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
-		public static float LerpUnclamped (float a, float b, float t) { return a + (b - a) * t; }
 		public static float Repeat (float t, float length) { return Clamp (t - Floor (t / length) * length, 0, length); }
 		public static float MoveTowards (float a, float b, float d) { return Abs (b - a) <= d ? b : a + Sign (b - a) * d; }
 		public static float DeltaAngle (float a, float b) { float d = Repeat (b - a, 360); return d > 180 ? d - 360 : d; }
-		public static bool Approximately (float a, float b) { return Abs (b - a) < Max (1e-6f * Max (Abs (a), Abs (b)), 1e-6f); }
 	}
 
 	// Seeded generator: EngineLoop.Reset reseeds it so that runs repeat.
@@ -323,8 +271,6 @@ namespace UnityEngine
 		static System.Random rng = new System.Random (0);
 
 		public static void InitState (int seed) { rng = new System.Random (seed); }
-		public static float value { get { return (float)rng.NextDouble (); } }
 		public static int Range (int min, int max) { return max <= min ? min : rng.Next (min, max); }
-		public static float Range (float min, float max) { return min + (max - min) * (float)(rng.Next (0, 1 << 24) / (double)((1 << 24) - 1)); }
 	}
 }

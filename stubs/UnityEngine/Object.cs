@@ -6,7 +6,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -50,7 +49,6 @@ namespace UnityEngine
 		}
 
 		public static T Instantiate<T> (T original) where T : Object { return (T)EngineLoop.Copy (original, null); }
-		public static T Instantiate<T> (T original, Transform parent) where T : Object { return (T)EngineLoop.Copy (original, parent); }
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			T copy = (T)EngineLoop.Copy (original, null);
@@ -59,7 +57,6 @@ namespace UnityEngine
 			t.rotation = rotation;
 			return copy;
 		}
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) { return Instantiate<Object> (original, position, rotation); }
 	}
 
 	public sealed class GameObject : Object
@@ -80,16 +77,9 @@ namespace UnityEngine
 			if (join)
 				EngineLoop.objects.Add (this);
 		}
-		public GameObject (string name, params Type[] types) : this (name)
-		{
-			foreach (Type t in types)
-				AddComponent (t);
-		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public bool CompareTag (string t) { return tag == t; }
 
 		public void SetActive (bool value)
 		{
@@ -128,15 +118,6 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children)
 				Collect (child.gameObject, includeInactive, list);
 		}
-		public T GetComponentInParent<T> ()
-		{
-			for (Transform t = transform; t != null; t = t.parent) {
-				T c = t.gameObject.GetComponent<T> ();
-				if (c != null)
-					return c;
-			}
-			return default (T);
-		}
 
 		public void SendMessage (string methodName) { SendMessage (methodName, null); }
 		// As Unity: inactive objects get no messages; a message nobody answers is an error.
@@ -165,16 +146,10 @@ namespace UnityEngine
 		public override string name { get { return owner == null ? base.name : owner.name; } set { owner.name = value; } }
 		public Transform transform { get { return owner.transform; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-		public bool CompareTag (string t) { return owner.tag == t; }
 
-		public Component GetComponent (Type type) { return owner.GetComponent (type); }
 		public T GetComponent<T> () { return owner.GetComponent<T> (); }
 		public T[] GetComponents<T> () { return owner.GetComponents<T> (); }
 		public T GetComponentInChildren<T> (bool includeInactive = false) { return owner.GetComponentInChildren<T> (includeInactive); }
-		public T[] GetComponentsInChildren<T> (bool includeInactive = false) { return owner.GetComponentsInChildren<T> (includeInactive); }
-		public T GetComponentInParent<T> () { return owner.GetComponentInParent<T> (); }
-		public void SendMessage (string methodName) { owner.SendMessage (methodName); }
-		public void SendMessage (string methodName, object value) { owner.SendMessage (methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -203,21 +178,9 @@ namespace UnityEngine
 		{
 			EngineLoop.invokes.Add (new EngineLoop.Invocation { target = this, method = methodName, due = Time.time + time, repeat = repeatRate });
 		}
-		public void CancelInvoke () { EngineLoop.invokes.RemoveAll (i => i.target == (object)this); }
 		public void CancelInvoke (string methodName) { EngineLoop.invokes.RemoveAll (i => i.target == (object)this && i.method == methodName); }
-		public bool IsInvoking () { return EngineLoop.invokes.Any (i => i.target == (object)this); }
-		public bool IsInvoking (string methodName) { return EngineLoop.invokes.Any (i => i.target == (object)this && i.method == methodName); }
 
 		public Coroutine StartCoroutine (IEnumerator routine) { return EngineLoop.StartCoroutine (this, routine); }
-		public Coroutine StartCoroutine (string methodName) { return StartCoroutine (methodName, null); }
-		public Coroutine StartCoroutine (string methodName, object value)
-		{
-			MethodInfo m = EngineLoop.FindMethod (GetType (), methodName, value);
-			return StartCoroutine ((IEnumerator)m.Invoke (this, m.GetParameters ().Length == 0 ? null : new [] { value }));
-		}
-		public void StopCoroutine (Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopCoroutine (IEnumerator routine) { EngineLoop.coroutines.ForEach (c => { if (c.owner == (object)this && c.stack.Contains (routine)) c.done = true; }); }
-		public void StopAllCoroutines () { EngineLoop.coroutines.ForEach (c => { if (c.owner == (object)this) c.done = true; }); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -278,8 +241,6 @@ namespace UnityEngine
 		public Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale (parentT.lossyScale, localScale); } }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation (value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint (Vector3 p)
 		{
@@ -300,7 +261,6 @@ namespace UnityEngine
 
 		public void Rotate (Vector3 euler) { localRotation = localRotation * Quaternion.Euler (euler); }
 		public void Rotate (float x, float y, float z) { Rotate (new Vector3 (x, y, z)); }
-		public void Rotate (Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis (angle, axis); }
 		public void LookAt (Transform target) { LookAt (target.position); }
 		public void LookAt (Vector3 target) { rotation = Quaternion.LookRotation (target - position); }
 	}

@@ -16,7 +16,7 @@ namespace UnityEngine
 		public static int frameCount { get { return EngineLoop.frame; } }
 	}
 
-	public enum KeyCode { None, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	public static class Input
 	{
@@ -38,7 +38,6 @@ namespace UnityEngine
 		}
 		public static void PressKey (KeyCode k) { keysDown.Add (k); }
 
-		public static bool GetMouseButton (int button) { return button == 0 && held; }
 		public static bool GetMouseButtonDown (int button) { return button == 0 && down; }
 		public static bool GetMouseButtonUp (int button) { return button == 0 && up; }
 		public static bool GetKeyDown (KeyCode k) { return keysDown.Contains (k); }
@@ -73,33 +72,16 @@ namespace UnityEngine
 					string[] p = line.Split (new [] { '\t' }, 3);
 					if (p.Length < 3)
 						continue;
-					string k = Unescape (p [1]), v = Unescape (p [2]);
-					values [k] = p [0] == "i" ? int.Parse (v) : p [0] == "f" ? float.Parse (v, System.Globalization.CultureInfo.InvariantCulture) : (object)v;
+					values [p [1]] = p [0] == "i" ? int.Parse (p [2]) : (object)p [2];
 				}
 			}
-		}
-
-		static string Escape (string s) { return s.Replace ("\\", "\\\\").Replace ("\t", "\\t").Replace ("\n", "\\n").Replace ("\r", "\\r"); }
-		static string Unescape (string s)
-		{
-			System.Text.StringBuilder b = new System.Text.StringBuilder ();
-			for (int i = 0; i < s.Length; i++) {
-				if (s [i] == '\\' && i + 1 < s.Length) {
-					char c = s [++i];
-					b.Append (c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c);
-				} else
-					b.Append (s [i]);
-			}
-			return b.ToString ();
 		}
 
 		public static void Save ()
 		{
 			if (path == null)
 				return;
-			File.WriteAllLines (path, values.Select (p => (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + Escape (p.Key) + "\t"
-				+ Escape (p.Value is float ? ((float)p.Value).ToString ("R", System.Globalization.CultureInfo.InvariantCulture) : p.Value.ToString ()))
-				.ToArray ());
+			File.WriteAllLines (path, values.Select (p => (p.Value is int ? "i" : "s") + "\t" + p.Key + "\t" + p.Value).ToArray ());
 		}
 
 		static void Set (string key, object value)
@@ -109,14 +91,10 @@ namespace UnityEngine
 		}
 
 		public static void SetInt (string key, int value) { Set (key, value); }
-		public static void SetFloat (string key, float value) { Set (key, value); }
 		public static void SetString (string key, string value) { Set (key, value ?? ""); }
 		public static int GetInt (string key, int defaultValue = 0) { object v; return values.TryGetValue (key, out v) && v is int ? (int)v : defaultValue; }
-		public static float GetFloat (string key, float defaultValue = 0) { object v; return values.TryGetValue (key, out v) && v is float ? (float)v : defaultValue; }
 		public static string GetString (string key, string defaultValue = "") { object v; return values.TryGetValue (key, out v) && v is string ? (string)v : defaultValue; }
 		public static bool HasKey (string key) { return values.ContainsKey (key); }
-		public static void DeleteKey (string key) { values.Remove (key); Save (); }
-		public static void DeleteAll () { values.Clear (); Save (); }
 	}
 
 	public static class Debug
@@ -129,11 +107,7 @@ namespace UnityEngine
 			Console.Out.WriteLine (s);
 			lines.Add (s);
 		}
-		public static void Log (object message, Object context) { Log (message); }
-		public static void LogWarning (object message) { Log ("Warning: " + message); }
-		public static void LogWarning (object message, Object context) { LogWarning (message); }
 		public static void LogError (object message) { Log ("Error: " + message); }
-		public static void LogError (object message, Object context) { LogError (message); }
 		public static void LogException (Exception e) { Log ("Exception: " + e); }
 	}
 
@@ -170,7 +144,6 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		public bool isLoaded { get { return true; } }
 	}
 
 	public static class SceneManager
