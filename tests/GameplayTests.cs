@@ -180,6 +180,12 @@ public class GameplayTests : GameTest
 		Play ("wait 0.5");
 		Assert.Equal (new [] { "Idle", "Walk_Front", "Run", "Walk_Back", "Walk_Front", "Idle", "Jump", "Idle", "Attack", "Idle" },
 			Cat.GetComponent<Animator> ().triggers);
+
+		// A running jump: the speed gained in the air is gone once the cat lands.
+		Play ("stick 0 1", "press jumpBtn", "wait 1.5", "stick 0 0", "wait 1");
+		p = cat.position;
+		Play ("wait 1");
+		Assert.True (Vector3.Distance (p, cat.position) < 0.01f);
 		NoException ();
 	}
 

@@ -105,8 +105,11 @@ public class LevelEndTests : GameTest
 		Animator dog = GameObject.Find ("Dog").GetComponent<Animator> ();
 		Assert.Equal ("Walk", dog.lastTrigger);
 		Play ("stick 0 -1", "wait 9");
-		Assert.True (GameObject.Find ("BloodFade").GetComponent<Image> ().color.a > 0);
+		Image fade = GameObject.Find ("BloodFade").GetComponent<Image> ();
+		Assert.True (fade.color.a > 0);
 		Assert.Contains ("Dog", AudioSource.played);
+		Play ("stick 0 1", "wait 2", "stick 0 0");	// away from the dog the red is gone
+		Assert.Equal (0f, fade.color.a);
 		Play ("enter Dog", "wait 1");
 		Assert.Equal ("Attack", dog.lastTrigger);
 		Assert.True (Active ("LevelFailed"));

@@ -187,6 +187,15 @@ public class ServiceTests : GameTest
 	{
 		PlayerPrefs.SetInt (StaticVariables._sUnlockedLevelsDetails, 3);
 		float fan = T ("CeilingFan").eulerAngles.y;
+		// Hints under a panel slide sideways or bob about their own place.
+		Transform panel = Make.Obj ("Panel").transform;
+		panel.position = new Vector3 (100, 100, 0);
+		InsAnimations slide = Make.Child<InsAnimations> (panel, "Slide"), bob = Make.Child<InsAnimations> (panel, "Bob");
+		slide._bIsMovingX = bob._bIsMovingY = true;
+		slide._fMoveVal = bob._fMoveVal = 10f;
+		Play ("wait 0.1");
+		Assert.InRange (slide.transform.localPosition.x, 0.1f, 10f);
+		Assert.InRange (bob.transform.localPosition.y, -10f, -0.1f);
 		Play ("wait 2");
 		// Menu: the camera glides to its mark, the blur fades in, the fan turns, the balloon sways, the clouds scroll.
 		Assert.InRange (T ("Main Camera").position.z, -7.5f, -6.3f);
@@ -236,12 +245,18 @@ public class ServiceTests : GameTest
 		Play ("wait 0.5");
 		Assert.Empty (GameObject.Find ("ScoreAnimations").GetComponentsInChildren<Text> ());
 
-		// More than 25 away from the cat the car pauses every other frame (half speed), and resumes.
-		Play ("wait 5");
-		Assert.Equal (25f, car.position.z, 3);
-		x = car.position.x;
+		// Far from the cat the car pauses, a tween on it too; once the cat is back near it drives on.
+		iTween.ScaleTo (car.gameObject, iTween.Hash ("scale", Vector3.one * 2, "time", 100f));
+		Play ("stick 1 0", "wait 1.5", "stick 0 1", "wait 12", "stick 0 0", "wait 1");
+		Vector3 at = car.position;
 		Play ("wait 1");
-		Assert.InRange (x - car.position.x, 1.5f, 2.5f);
+		Assert.Equal (at, car.position);
+		Assert.False (car.GetComponent<iTween> ().enabled);
+		Play ("stick 1 0", "wait 1.5", "stick 0 1", "wait 3");
+		Assert.Equal (at, car.position);	// between 25 and 50 away it stays paused
+		Play ("wait 8", "stick 0 0", "wait 1");
+		Assert.NotEqual (at, car.position);
+		Assert.True (car.GetComponent<iTween> ().enabled);
 		Assert.DoesNotContain (Debug.lines, l => l.StartsWith ("Exception"));
 	}
 

@@ -30,9 +30,8 @@ public class CarAIMovementController : MonoBehaviour {
 
 		dis = Vector3.Distance(transform.position,_lookAtTransform.position);
 
-		// While animating, the car resumes once it is beyond 10 and pauses beyond 25. When not
-		// animating, it resumes within 50, so at a distance of 30 it pauses in one frame and
-		// resumes in the next.
+		// While animating, the car resumes once it is beyond 10 and pauses beyond 50. When not
+		// animating, it resumes within 25.
 		if(_isAnimating)
 		{
 			if (dis > 10)
@@ -44,7 +43,7 @@ public class CarAIMovementController : MonoBehaviour {
 				}
 			}
 
-			if (dis > 25)
+			if (dis > 50)
 			{
 				PauseMovement();
 				_isAnimating = false;
@@ -52,7 +51,7 @@ public class CarAIMovementController : MonoBehaviour {
 
 			return;
 		}else if(!_isAnimating){
-			if (dis < 50)
+			if (dis < 25)
 			{
 				_isPause = false;
 				resumeMovement();
@@ -96,6 +95,9 @@ public class CarAIMovementController : MonoBehaviour {
 	{
 		if (this.GetComponent<hoMove>())
 			this.GetComponent<hoMove>().Resume();
+
+		if (this.GetComponent<iTween>())
+			this.GetComponent<iTween>().enabled = true;
 	}
 
 	public void OnCarhit()

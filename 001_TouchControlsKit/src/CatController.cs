@@ -197,6 +197,7 @@ public class CatController : MonoBehaviour
 		Vector3 _MovementVector = _fVertical * _cameraForward;
 
 		if (_bIsGrounded) {
+			mv_InAirVelocity = Vector3.zero;
 			if (_MovementVector != Vector3.zero) {
 				mv_MoverDirection = Vector3.RotateTowards (mv_MoverDirection, _MovementVector, Time.deltaTime * Mathf.Rad2Deg * _fRotationSmoothing, 1000);
 				mv_MoverDirection = mv_MoverDirection.normalized;

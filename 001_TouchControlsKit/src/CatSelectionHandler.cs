@@ -427,7 +427,7 @@ public class CatSelectionHandler : MonoBehaviour
                 Destroy(_Cats[(_iSelectedCat - 2)].GetComponent<iTween>());
             _Cats[(_iSelectedCat - 2)].SetActive(false);
         }
-        if (_iSelectedCat < (_Cats.Length - 1))
+        if (_iSelectedCat < _Cats.Length)
         {
             if (_Cats[(_iSelectedCat)].GetComponent<iTween>())
                 Destroy(_Cats[(_iSelectedCat)].GetComponent<iTween>());

@@ -19,7 +19,7 @@ public class CharacterAnimator : MonoBehaviour {
 	public static CharacterAnimator _characterAnim;
 
 	/// <summary>
-	/// The first enabled instance becomes _characterAnim, and disabling any instance clears it.
+	/// The first enabled instance becomes _characterAnim, and disabling that instance clears it.
 	/// </summary>
 	void OnEnable() {
 		if (_characterAnim == null) {
@@ -28,7 +28,7 @@ public class CharacterAnimator : MonoBehaviour {
 	}
 	
 	void OnDisable() {
-		if (_characterAnim != null) {
+		if (_characterAnim == this) {
 			_characterAnim = null;
 		}
 	}

@@ -17,15 +17,15 @@ public class InsAnimations : MonoBehaviour
         }
         if (_bIsMovingX)
         {
-            Vector3 mTemp = gameObject.GetComponent<RectTransform>().anchoredPosition3D;
+            Vector3 mTemp = gameObject.transform.localPosition;
             iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(mTemp.x + _fMoveVal, mTemp.y, mTemp.z),
-                "time", _fTimer, "looptype", iTween.LoopType.pingPong, "islocal", false, "easetype", iTween.EaseType.linear));
+                "time", _fTimer, "looptype", iTween.LoopType.pingPong, "islocal", true, "easetype", iTween.EaseType.linear));
         }
         if (_bIsMovingY)
         {
-            Vector3 mTemp = gameObject.GetComponent<RectTransform>().anchoredPosition3D;
+            Vector3 mTemp = gameObject.transform.localPosition;
             iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(mTemp.x, mTemp.y - _fMoveVal, mTemp.z),
-                "time", _fTimer, "looptype", iTween.LoopType.pingPong, "islocal", false, "easetype", iTween.EaseType.linear));
+                "time", _fTimer, "looptype", iTween.LoopType.pingPong, "islocal", true, "easetype", iTween.EaseType.linear));
         }
     }
 

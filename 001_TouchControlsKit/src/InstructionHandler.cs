@@ -43,7 +43,7 @@ public class InstructionHandler : MonoBehaviour {
 		}
 	}
 
-	void Disable()
+	void OnDisable()
 	{
 		if(Instance) {
 			Instance = null;

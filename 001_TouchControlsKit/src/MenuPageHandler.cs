@@ -35,7 +35,7 @@ public class MenuPageHandler : MonoBehaviour
         }
     }
 
-    void OnDiable()
+    void OnDisable()
     {
         if (Instance)
         {

@@ -150,8 +150,7 @@ public class ObjectID : MonoBehaviour
 	{
 		_bWaitingTimerEnabled = true;
 
-		// For other types the field keeps its current value. That is 75 on first use, but 0 after
-		// an earlier countdown has finished, which ends on the next frame.
+		// Other types wait 75 seconds.
 		switch (mObjectType) {
 		case e_OBJECT_TYPE.RotatingWheel:
 			_fWaitingTime=StaticVariables._fRotatingObjWaitingTime;
@@ -161,6 +160,9 @@ public class ObjectID : MonoBehaviour
 			break;
 		case e_OBJECT_TYPE.WAshingMachine:
 			_fWaitingTime=StaticVariables._fWashingMachineWaitingTime;
+			break;
+		default:
+			_fWaitingTime=75f;
 			break;
 		}
 	}

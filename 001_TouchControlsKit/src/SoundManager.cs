@@ -117,7 +117,7 @@ public class SoundManager : MonoBehaviour
 
     void OnDisable()
     {
-        if (Insatnce)
+        if (Insatnce == this)
         {
             Insatnce = null;
         }

@@ -328,8 +328,8 @@ public class UIHandler : MonoBehaviour
 			return;
 		
 		StaticVariables._fTimerForLevels -= Time.deltaTime;
-		int minutes = (int) StaticVariables._fTimerForLevels/60;
-		int seconds = Mathf.CeilToInt(StaticVariables._fTimerForLevels%60);
+		int minutes = Mathf.CeilToInt(StaticVariables._fTimerForLevels)/60;
+		int seconds = Mathf.CeilToInt(StaticVariables._fTimerForLevels)%60;
 		text_TimeForLevels.text = string.Empty + minutes.ToString("00") + " : "+ seconds.ToString("00");
 		if(StaticVariables._fTimerForLevels <=0){
 			if(StaticVariables._bIsDogChaseLevel){
@@ -364,7 +364,7 @@ public class UIHandler : MonoBehaviour
 			_BloodFade.color = _colBloodFade;
 		}else {
 
-			if(_colBloodFade.a < 0){
+			if(_colBloodFade.a != 0){
 				_colBloodFade.a = 0f;
 				_BloodFade.color = _colBloodFade;
 			}

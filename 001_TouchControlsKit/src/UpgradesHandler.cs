@@ -132,11 +132,11 @@ public class UpgradesHandler : MonoBehaviour
 	// Disbale object selection Code 
 	public void DisbaleUpgrades ()
 	{
-			// In the 0.5 seconds before the delayed check first runs, _EnabledStr is still empty,
-			// so a call here returns and leaves the panel showing.
-			if (!isVisible || _EnabledStr == string.Empty) {
+			// A delayed check that has not run yet is dropped, so the category is not shown.
+			if (!isVisible) {
 				return;
 			}
+			CancelInvoke ("CheckForUpgradeToEnable");
 			_EnabledStr = string.Empty;
 			
 			isVisible = false;
