@@ -1,5 +1,5 @@
 /*
- * Gameplay (jobs 13-21): level start, tutorial, moving the cat and the interactions; then the
+ * Gameplay: level start, tutorial, moving the cat and the interactions; then the
  * rules they rest on (cooldown display, timer bonus, time up, several targets, score ticks).
  */
 using System.Linq;
@@ -60,7 +60,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job13_LevelStartsWithChosenCatMissionsAndCountdownThenTimeUpFails ()
+	public void LevelStartsWithChosenCatMissionsAndCountdownThenTimeUpFails ()
 	{
 		PlayerPrefs.SetString (StaticVariables._sUnlockedCatDetails, "1010000000");
 		PlayerPrefs.SetInt (StaticVariables._sSelectedCat, 3);
@@ -95,7 +95,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job14_TutorialStepsFromJoystickToEatAndLevel8GivesTheDogHint ()
+	public void TutorialStepsFromJoystickToEatAndLevel8GivesTheDogHint ()
 	{
 		ToLevel (1);
 		Go ();
@@ -147,7 +147,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job15_JoystickAndButtonsMoveTurnJumpAndAttackWithAnimations ()
+	public void JoystickAndButtonsMoveTurnJumpAndAttackWithAnimations ()
 	{
 		TutorialsSeen ();
 		ToLevel (1);
@@ -190,7 +190,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job16_EatingAtTheBowlTakesTenSecondsScoresAndFinishesTheLevel ()
+	public void EatingAtTheBowlTakesTenSecondsScoresAndFinishesTheLevel ()
 	{
 		TutorialsSeen ();
 		ToLevel (1);
@@ -218,7 +218,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job17_ScratchPoleSwipeScoresAndTheButtonCoolsDown ()
+	public void ScratchPoleSwipeScoresAndTheButtonCoolsDown ()
 	{
 		ToLevel (12);
 		Go ();
@@ -247,7 +247,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job18_WashingMachineSpinsTheCatScoresAndCoolsDown ()
+	public void WashingMachineSpinsTheCatScoresAndCoolsDown ()
 	{
 		ToLevel (15);
 		Go ();
@@ -266,7 +266,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job19_SwimmingRidesThePoolScoresAndUnlocksTheSwimAchievement ()
+	public void SwimmingRidesThePoolScoresAndUnlocksTheSwimAchievement ()
 	{
 		ToLevel (5);
 		Go ();
@@ -289,7 +289,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job20_RotatingWheelScoresAndTheTenthRideUnlocksTheAchievement ()
+	public void RotatingWheelScoresAndTheTenthRideUnlocksTheAchievement ()
 	{
 		PlayerPrefs.SetInt ("Cat_WheelAchievements", 9);
 		ToLevel (9);
@@ -311,7 +311,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Job21_DoorAndCupboardOpenBathPlaysFridgeScoresAndFinishes ()
+	public void DoorAndCupboardOpenBathPlaysFridgeScoresAndFinishes ()
 	{
 		ToLevel (7);
 		Go ();
@@ -350,7 +350,7 @@ public class GameplayTests : GameTest
 	[InlineData (16, "RotateSwing", "Rotate", "wait 10.5", e_CAT_ANIMATION_TYPE.CATANIM_WSING_TYPE)]
 	[InlineData (12, "PoleTrigger", "ScratchPole", "drag 100 100 300 100|wait 11", e_CAT_ANIMATION_TYPE.ScratchPole)]
 	[InlineData (15, "WashingMachineTrigger", "WashingMachine", "wait 10.5", e_CAT_ANIMATION_TYPE.Sit)]
-	public void Rule_CooldownShowsRemainingTimeAndFillThenUnlocks (int level, string trigger, string button, string use, e_CAT_ANIMATION_TYPE anim)
+	public void CooldownShowsRemainingTimeAndFillThenUnlocks (int level, string trigger, string button, string use, e_CAT_ANIMATION_TYPE anim)
 	{
 		ToLevel (level);
 		Go ();
@@ -372,7 +372,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Rule_TimerGets25SecondsPastLevel3 ()
+	public void TimerGets25SecondsPastLevel3 ()
 	{
 		ToLevel (4);
 		Assert.Equal ("01 : 10", TextNamed ("MissionTime").text);
@@ -380,7 +380,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Rule_LevelWithSeveralTargetsCompletesOnlyWhenAllAreDone ()
+	public void LevelWithSeveralTargetsCompletesOnlyWhenAllAreDone ()
 	{
 		ToLevel (12);
 		Go ();
@@ -400,7 +400,7 @@ public class GameplayTests : GameTest
 
 	// While busy the cat earns 5 a second, shown and towards a Score target; it stops at the end.
 	[Fact]
-	public void Rule_BusyCatEarnsFivePerSecondTowardsTheScoreTarget ()
+	public void BusyCatEarnsFivePerSecondTowardsTheScoreTarget ()
 	{
 		ToLevel (10);
 		Go ();

@@ -1,5 +1,5 @@
 /*
- * Jobs 22-26: coins and knocked objects, the dangers (car, watcher, dog), the pause pop-up, level
+ * Coins and knocked objects, the dangers (car, watcher, dog), the pause pop-up, level
  * complete and level failed; then the rules under them: stars by time left, the dog level's stars
  * by score, the unlock cap at level 40, the fact-share reward cap.
  */
@@ -37,7 +37,7 @@ public class LevelEndTests : GameTest
 	}
 
 	[Fact]
-	public void Job22_CoinsKnockedObjectsTargetsAndTrayPush ()
+	public void CoinsKnockedObjectsTargetsAndTrayPush ()
 	{
 		PlayerPrefs.SetInt ("Cat_CoinsAchievements", 495);
 		PlayerPrefs.SetInt ("Cat_TVAchievements", 14);
@@ -77,7 +77,7 @@ public class LevelEndTests : GameTest
 	}
 
 	[Fact]
-	public void Job23_CarWatcherAndDogFailTheLevel ()
+	public void CarWatcherAndDogFailTheLevel ()
 	{
 		PlayerPrefs.SetInt ("Cat_CarAchievements", 4);
 		StartLevel (3);
@@ -118,7 +118,7 @@ public class LevelEndTests : GameTest
 	}
 
 	[Fact]
-	public void Job24_PauseResumeSoundMoreGamesRetryHomeAndMissions ()
+	public void PauseResumeSoundMoreGamesRetryHomeAndMissions ()
 	{
 		StartLevel (2);
 		Play ("tap Mission", "wait 1.5");
@@ -154,7 +154,7 @@ public class LevelEndTests : GameTest
 	}
 
 	[Fact]
-	public void Job25_LevelCompleteRewardsStarsUnlocksAndItsButtons ()
+	public void LevelCompleteRewardsStarsUnlocksAndItsButtons ()
 	{
 		for (int i = 1; i <= StaticVariables._iTotalLevel; i++)
 			if (i != 6)
@@ -203,7 +203,7 @@ public class LevelEndTests : GameTest
 	}
 
 	[Fact]
-	public void Job26_LevelFailedExitLevelAndExitGamePopUps ()
+	public void LevelFailedExitLevelAndExitGamePopUps ()
 	{
 		StartLevel (3);
 		Play ("back", "wait 1.5");
@@ -244,7 +244,7 @@ public class LevelEndTests : GameTest
 	[InlineData (0, 3, 3)]
 	[InlineData (35, 2, 2)]
 	[InlineData (50, 1, 2)]
-	public void Rule_StarsFollowTheTimeLeftAndTheBestIsKept (int wait, int stars, int saved)
+	public void StarsFollowTheTimeLeftAndTheBestIsKept (int wait, int stars, int saved)
 	{
 		PlayerPrefs.SetInt (StaticVariables._sStarsInLevel + 3, 2);
 		StartLevel (3);
@@ -259,7 +259,7 @@ public class LevelEndTests : GameTest
 	// The dog level is won by never being caught until time is up; its time bonus is a flat 250 and
 	// its stars follow the score (over 1000 for 2), so the 150 points of eating earn 1 star.
 	[Fact]
-	public void Rule_DogLevelCompletesAtTimeUpWithStarsByScore ()
+	public void DogLevelCompletesAtTimeUpWithStarsByScore ()
 	{
 		StartLevel (8);
 		Play ("tap INS_OK", "wait 8", "enter FoodTrigger", "wait 11");
@@ -280,7 +280,7 @@ public class LevelEndTests : GameTest
 	// Level 40 is the last: completing it leaves 40 levels open; its Next (the first completion)
 	// goes straight to the cat selection.
 	[Fact]
-	public void Rule_CompletingLevel40UnlocksNoLevel41 ()
+	public void CompletingLevel40UnlocksNoLevel41 ()
 	{
 		StartLevel (40);
 		Play ("enter FoodTrigger", "tap Eat", "wait 11",
@@ -297,7 +297,7 @@ public class LevelEndTests : GameTest
 	// After seven fact shares the offer would be 800+ coins: it is capped at 750. Close shares
 	// nothing and goes on to the cat selection.
 	[Fact]
-	public void Rule_FactShareRewardIsCappedAt750AndCloseContinues ()
+	public void FactShareRewardIsCappedAt750AndCloseContinues ()
 	{
 		PlayerPrefs.SetInt (StaticVariables._sFactShareCount, 7);
 		StartLevel (6);
@@ -320,7 +320,7 @@ public class LevelEndTests : GameTest
 	[Theory]
 	[InlineData (3, "enter Coin1|enter Coin2|enter Coin3", "Rate Us:")]
 	[InlineData (5, "enter SwimmingPool|tap Swim", "Share:")]
-	public void Rule_RateOrSharePopUpOnTheirLevels (int level, string finish, string popUp)
+	public void RateOrSharePopUpOnTheirLevels (int level, string finish, string popUp)
 	{
 		StartLevel (level);
 		Play (finish.Split ('|'));

@@ -1,5 +1,5 @@
 /*
- * The menu scene (jobs 1-7): start, daily bonus, settings, store, exit, Play Games and Play, then
+ * The menu scene: start, daily bonus, settings, store, exit, Play Games and Play, then
  * the rules they rest on (the daily-bonus day count and the reward per day, owned store items).
  */
 using System;
@@ -45,7 +45,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job1_StartWritesFirstRunDataShowsMenuMusicSignInGPlusAndAd ()
+	public void StartWritesFirstRunDataShowsMenuMusicSignInGPlusAndAd ()
 	{
 		Assert.Equal ("1000000000", PlayerPrefs.GetString (StaticVariables._sUnlockedCatDetails));
 		Assert.Equal (1, PlayerPrefs.GetInt (StaticVariables._sUnlockedLevelsDetails));
@@ -76,7 +76,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job2_DailyBonusShowsDayOneClaimAddsCoinsAndClosesNoSecondClaimToday ()
+	public void DailyBonusShowsDayOneClaimAddsCoinsAndClosesNoSecondClaimToday ()
 	{
 		Play ("wait 2");
 		Assert.False (Open ("DailyBonus"));
@@ -100,7 +100,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job3_SettingsSoundsPromoMoreGamesHomeAndBack ()
+	public void SettingsSoundsPromoMoreGamesHomeAndBack ()
 	{
 		ToMenu ();
 		Play ("tap Settings", "wait 1.5");
@@ -132,7 +132,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job4_StoreAsksBillingUnpaidUnlocksNothingAndCloses ()
+	public void StoreAsksBillingUnpaidUnlocksNothingAndCloses ()
 	{
 		ToMenu ();
 		Play ("tap Store", "wait 1.5");
@@ -153,7 +153,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job5_BackKeyOpensExitPlayAndBackCloseExitQuits ()
+	public void BackKeyOpensExitPlayAndBackCloseExitQuits ()
 	{
 		ToMenu ();
 		Play ("back", "wait 1");
@@ -172,7 +172,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job6_LeaderboardAchievementsSignInReachPlayGames ()
+	public void LeaderboardAchievementsSignInReachPlayGames ()
 	{
 		// A later launch: signed out.
 		ToMenu ();
@@ -205,7 +205,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Job7_PlayShowsLoadingProgressThenCatSelection ()
+	public void PlayShowsLoadingProgressThenCatSelection ()
 	{
 		ToMenu ();
 		Play ("tap Play", "wait 0.5");

@@ -1,5 +1,5 @@
 /*
- * The level and cat selection scene (jobs 8-12): levels, cats, accessories, the coin shop and Play,
+ * The level and cat selection scene: levels, cats, accessories, the coin shop and Play,
  * then the rules they rest on (coins, the Facebook cat, the saved level count, owned items).
  */
 using System.Linq;
@@ -39,7 +39,7 @@ public class SelectionTests : GameTest
 	}
 
 	[Fact]
-	public void Job8_LevelsPickThemeAndLevelThenCatsAndBackToMenu ()
+	public void LevelsPickThemeAndLevelThenCatsAndBackToMenu ()
 	{
 		ToLevels ();
 		Play ("tap UnlockLevels", "wait 1");
@@ -71,7 +71,7 @@ public class SelectionTests : GameTest
 	}
 
 	[Fact]
-	public void Job9_CatsWalkShowTheirValuesAndBuyWithCoins ()
+	public void CatsWalkShowTheirValuesAndBuyWithCoins ()
 	{
 		Saved (8500);
 		ToCats ();
@@ -116,7 +116,7 @@ public class SelectionTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_AccessoriesChooseBuyAndAreWornInTheLevel ()
+	public void AccessoriesChooseBuyAndAreWornInTheLevel ()
 	{
 		Saved (5000);
 		ToCats ();
@@ -159,7 +159,7 @@ public class SelectionTests : GameTest
 	}
 
 	[Fact]
-	public void Job11_ShopCoinPacksAskBillingAndBackReturns ()
+	public void ShopCoinPacksAskBillingAndBackReturns ()
 	{
 		ToCats ();
 		Play ("tap Store", "wait 2");
@@ -180,7 +180,7 @@ public class SelectionTests : GameTest
 	}
 
 	[Fact]
-	public void Job12_PlayLoadsTheLevelsThemeWithTheChosenCat ()
+	public void PlayLoadsTheLevelsThemeWithTheChosenCat ()
 	{
 		Saved (0, "1010000000", 3);
 		ToCats (3);
@@ -193,7 +193,7 @@ public class SelectionTests : GameTest
 
 	// Cost above the coins: the shop opens, nothing is spent or unlocked (a cat, then a hat).
 	[Fact]
-	public void Rule_TooFewCoinsOpensTheShopForCatsAndAccessories ()
+	public void TooFewCoinsOpensTheShopForCatsAndAccessories ()
 	{
 		Saved (1499);
 		ToCats ();
@@ -214,7 +214,7 @@ public class SelectionTests : GameTest
 
 	// Cat 2 has no price: only Facebook Connect unlocks it, free, with its achievement.
 	[Fact]
-	public void Rule_FacebookCatIsUnlockedByConnectNotCoins ()
+	public void FacebookCatIsUnlockedByConnectNotCoins ()
 	{
 		Saved (20000);
 		ToCats ();
@@ -234,7 +234,7 @@ public class SelectionTests : GameTest
 	}
 
 	[Fact]
-	public void Rule_BuyingTheLastCatSubmitsTheAllCatsAchievement ()
+	public void BuyingTheLastCatSubmitsTheAllCatsAchievement ()
 	{
 		Saved (50000, "1111111110", 1, 9);
 		ToCats ();
@@ -250,7 +250,7 @@ public class SelectionTests : GameTest
 
 	// The saved unlocked-level count decides which buttons answer; all 40 hide UnlockLevels.
 	[Fact]
-	public void Rule_LevelLocksFollowTheSavedUnlockCount ()
+	public void LevelLocksFollowTheSavedUnlockCount ()
 	{
 		ToLevels ();
 		// A locked number that reaches the handler anyway is ignored by the handler itself.
@@ -270,7 +270,7 @@ public class SelectionTests : GameTest
 
 	// Owned items show Play and no price and are worn; an unowned one is only previewed.
 	[Fact]
-	public void Rule_OwnedItemsShowNoPriceAndOnlyOwnedAreWorn ()
+	public void OwnedItemsShowNoPriceAndOnlyOwnedAreWorn ()
 	{
 		PlayerPrefs.SetString (StaticVariables._sCatTieUnlock, "00010");
 		Saved (0, "1010000000");

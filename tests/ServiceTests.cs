@@ -1,5 +1,5 @@
 /*
- * Jobs 27-30: the router to the outside services, the native pop-ups, the back key and the scenes'
+ * The router to the outside services, the native pop-ups, the back key and the scenes'
  * motion; then the rules under them: achievement ids, a paid purchase's callback.
  */
 using System;
@@ -24,7 +24,7 @@ public class ServiceTests : GameTest
 	}
 
 	[Fact]
-	public void Job27_EveryButtonCallReachesItsService ()
+	public void EveryButtonCallReachesItsService ()
 	{
 		Play ("wait 3");
 		Call (eBUTTON_CALL_STATE.ShowAchievement);
@@ -100,7 +100,7 @@ public class ServiceTests : GameTest
 	}
 
 	[Fact]
-	public void Job28_NativePopUpsActOnYesOnly ()
+	public void NativePopUpsActOnYesOnly ()
 	{
 		Play ("wait 3");
 		NativePopUp popUps = NativePopUp.myScript;
@@ -158,7 +158,7 @@ public class ServiceTests : GameTest
 	}
 
 	[Fact]
-	public void Job29_BackKeyFollowsTheScene ()
+	public void BackKeyFollowsTheScene ()
 	{
 		PlayerPrefs.SetInt (StaticVariables._sUnlockedLevelsDetails, 2);
 		// Menu: the exit pop-up.
@@ -183,7 +183,7 @@ public class ServiceTests : GameTest
 	}
 
 	[Fact]
-	public void Job30_ScenesMove ()
+	public void ScenesMove ()
 	{
 		PlayerPrefs.SetInt (StaticVariables._sUnlockedLevelsDetails, 3);
 		float fan = T ("CeilingFan").eulerAngles.y;
@@ -261,7 +261,7 @@ public class ServiceTests : GameTest
 	}
 
 	[Fact]
-	public void Rules_AchievementsUnlockTheirGSConfigIds ()
+	public void AchievementsUnlockTheirGSConfigIds ()
 	{
 		foreach (eACHIEVEMENTS_STATE a in Enum.GetValues (typeof (eACHIEVEMENTS_STATE)))
 			Call (eBUTTON_CALL_STATE.SubmitAchievement, "", null, a);
@@ -271,7 +271,7 @@ public class ServiceTests : GameTest
 	}
 
 	[Fact]
-	public void Rules_PaidPurchaseAnswersThroughOnReturn ()
+	public void PaidPurchaseAnswersThroughOnReturn ()
 	{
 		GoogleIAB.paid = true;
 		// Menu store: all cats unlock, their button hides, the store gives way to the menu.
