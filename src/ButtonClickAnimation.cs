@@ -23,8 +23,8 @@ public class ButtonClickAnimation : MonoBehaviour, IPointerDownHandler, IPointer
 				Destroy (_tweens [t]);
 			}
 		}
-		if (SoundManager.Insatnce) {
-			SoundManager.Insatnce.OnClickSound ();
+		if (SoundManager.Instance) {
+			SoundManager.Instance.OnClickSound ();
 		}
 		iTween.ScaleTo (gameObject, iTween.Hash ("y",1.2f,"x",1.2f, "time", 0.25f, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 		iTween.ScaleTo (gameObject, iTween.Hash ("y",1.0f,"x",1.0f, "time", 0.25f, "delay", 0.25f, "easetype", iTween.EaseType.easeOutBounce));

@@ -39,8 +39,8 @@ public class CatCollisionHandler : MonoBehaviour
 				}
 
 				if (_col.transform.tag == "Car") {
-						int galleryCatHitCount = PlayerPrefs.GetInt ("Cat_CarAchievements") + 1;
-						PlayerPrefs.SetInt ("Cat_CarAchievements", galleryCatHitCount);
+						int carHitCount = PlayerPrefs.GetInt ("Cat_CarAchievements") + 1;
+						PlayerPrefs.SetInt ("Cat_CarAchievements", carHitCount);
 						if (AchivementHandler.Instance) {
 								AchivementHandler.Instance.HitByCar ();
 						}
@@ -228,8 +228,8 @@ public class CatCollisionHandler : MonoBehaviour
 						Destroy(_col.gameObject, 0.1f);	// Ditto Destroy works but still other laser eyes detect the object as gameobject is non active and return null
 						
 						// Play coin sound
-						if (SoundManager.Insatnce) {
-								SoundManager.Insatnce.OnCollectCoinsSound();
+						if (SoundManager.Instance) {
+								SoundManager.Instance.OnCollectCoinsSound();
 						}
 						
 						//Achievements code (coin for gallery cat)
@@ -296,8 +296,8 @@ public class CatCollisionHandler : MonoBehaviour
 				if (!objID.mb_IsCollided) {
 						objID.mb_IsCollided = true;
 
-						if (SoundManager.Insatnce) {
-								SoundManager.Insatnce.OnHitSound();
+						if (SoundManager.Instance) {
+								SoundManager.Instance.OnHitSound();
 						}
 						// If the object is not of Grp_90 then do all the counters add and data record
 						int _score = objID.getScoreForObjectType ();
@@ -369,8 +369,8 @@ public class CatCollisionHandler : MonoBehaviour
 
 		// Sets all the level data or the mission task - eating, scratch pole, washing machine and swimming,
 		private void OnAnimationCompleteSetLevelData(){
-				if (SoundManager.Insatnce) {
-						SoundManager.Insatnce.StopLoopClip();
+				if (SoundManager.Instance) {
+						SoundManager.Instance.StopLoopClip();
 				}
 				switch (StaticVariables.mCatAnimationType) {
 						case e_CAT_ANIMATION_TYPE.Eat:
@@ -420,8 +420,8 @@ public class CatCollisionHandler : MonoBehaviour
 								LevelData.Instance.OnRotatingWheel();
 
 								//Achievements code (gallery cat)
-								int galleryCatHitCount = PlayerPrefs.GetInt("Cat_WheelAchievements") + 1;
-								PlayerPrefs.SetInt("Cat_WheelAchievements", galleryCatHitCount);
+								int wheelRideCount = PlayerPrefs.GetInt("Cat_WheelAchievements") + 1;
+								PlayerPrefs.SetInt("Cat_WheelAchievements", wheelRideCount);
 								if (AchivementHandler.Instance) {
 										AchivementHandler.Instance.RotatingWheel();
 								}
@@ -454,20 +454,20 @@ public class CatCollisionHandler : MonoBehaviour
 				}
 				
 				ObjectID objectID = bowl.GetComponent<ObjectID>();
-				GameObject Ovject = objectID._childrenObjects[0];
-				GameObject Object = objectID._childrenObjects[1];
+				GameObject catPosObject = objectID._childrenObjects[0];
+				GameObject foodObject = objectID._childrenObjects[1];
 				
-				transform.position = Ovject.transform.position;
-				transform.rotation = Ovject.transform.rotation;
+				transform.position = catPosObject.transform.position;
+				transform.rotation = catPosObject.transform.rotation;
 				CatAnimationController.Instance.ChangeAnimationForCat(e_CAT_ANIMATION_TYPE.Eat);
-				iTween.ScaleTo(Object, iTween.Hash("scale", Vector3.zero, "time", _fFoodEatTime, "easetype", iTween.EaseType.linear));
+				iTween.ScaleTo(foodObject, iTween.Hash("scale", Vector3.zero, "time", _fFoodEatTime, "easetype", iTween.EaseType.linear));
 				if (CameraRotationHandler.Instance){
 						CameraRotationHandler.Instance.SetEatRotation();
 				}
 
 				// Eat play sound
-				if (SoundManager.Insatnce) {
-						SoundManager.Insatnce.PlayLoopEffect(e_LEVELSTATE.Eat_Food);
+				if (SoundManager.Instance) {
+						SoundManager.Instance.PlayLoopEffect(e_LEVELSTATE.Eat_Food);
 				}
 		}
 
@@ -483,11 +483,11 @@ public class CatCollisionHandler : MonoBehaviour
 				}
 
 				ObjectID objectID = scratchPole.GetComponent<ObjectID>();
-				GameObject Ovject = objectID._childrenObjects[0];
+				GameObject catPosObject = objectID._childrenObjects[0];
 				_catResetPos = objectID._childrenObjects[1].transform;
 				
-				transform.position = Ovject.transform.position;
-				transform.rotation = Ovject.transform.rotation;
+				transform.position = catPosObject.transform.position;
+				transform.rotation = catPosObject.transform.rotation;
 				CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.ScratchPole);
 				if (CameraRotationHandler.Instance){
 						CameraRotationHandler.Instance.SetScratchPoleRotation();
@@ -510,27 +510,27 @@ public class CatCollisionHandler : MonoBehaviour
 				}
 				
 				ObjectID objectID = washingMachine.GetComponent<ObjectID>();
-				GameObject Ovject = objectID._childrenObjects[0];
-				GameObject Object = objectID._childrenObjects[2];
+				GameObject catPosObject = objectID._childrenObjects[0];
+				GameObject drumObject = objectID._childrenObjects[2];
 				StaticVariables.mGameState = e_GAME_STATE.GAME_STATE_OBJFALL;
 				_catResetPos = objectID._childrenObjects[3].transform;
 				
-				transform.parent = Object.transform;
-				transform.position = Ovject.transform.position;
-				transform.rotation = Ovject.transform.rotation;
+				transform.parent = drumObject.transform;
+				transform.position = catPosObject.transform.position;
+				transform.rotation = catPosObject.transform.rotation;
 				CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.Sit); // Sitting animation
 				GameObject lidObject = objectID._childrenObjects[1];
 				if (CameraRotationHandler.Instance){
 						CameraRotationHandler.Instance.SetWashingMachineRotation(lidObject.transform);
 				}
 				GetComponent<CatTouchSwipeControl>().enabled = false;
-				iTween.RotateBy(Object, iTween.Hash("amount", new Vector3(0,0,5), "time", _fWashingMachineTime, "easetype", iTween.EaseType.easeInOutExpo));
+				iTween.RotateBy(drumObject, iTween.Hash("amount", new Vector3(0,0,5), "time", _fWashingMachineTime, "easetype", iTween.EaseType.easeInOutExpo));
 				iTween.RotateTo(objectID._childrenObjects[4], iTween.Hash("rotation", Vector3.zero, "time", 1, "easetype", iTween.EaseType.linear, "islocal", true));
 				iTween.RotateTo(objectID._childrenObjects[4], iTween.Hash("rotation", new Vector3(0, -55, 0), "time", 1, "easetype", iTween.EaseType.linear, "islocal", true, "delay", _fWashingMachineTime));
 				
 				// Water sound
-				if (SoundManager.Insatnce) {
-						SoundManager.Insatnce.PlayLoopEffect(e_LEVELSTATE.WashingMachine);
+				if (SoundManager.Instance) {
+						SoundManager.Instance.PlayLoopEffect(e_LEVELSTATE.WashingMachine);
 				}
 
 				_WaitingTimeEnableObjectID.EnableWaitingTimer();
@@ -582,10 +582,10 @@ public class CatCollisionHandler : MonoBehaviour
 				CatController.Instance.mb_IsCharacterControlEnabled = false;
 				ObjectID objectID = catBath.GetComponent<ObjectID>();
 				GameObject catBathObject = objectID._childrenObjects[0];
-				GameObject Ovject = objectID._childrenObjects[1];
+				GameObject catPosObject = objectID._childrenObjects[1];
 				GameObject cameraRotate = objectID._childrenObjects[2];
-				transform.position = Ovject.transform.position;
-				transform.rotation = Ovject.transform.rotation;
+				transform.position = catPosObject.transform.position;
+				transform.rotation = catPosObject.transform.rotation;
 				CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.Sit);	// Sitting animation
 				if (CameraRotationHandler.Instance){
 						CameraRotationHandler.Instance.SetCatBathRotation(cameraRotate.transform);
@@ -604,12 +604,12 @@ public class CatCollisionHandler : MonoBehaviour
 				mf_timer = _fSwimmingTime;
 				CatController.Instance.mb_IsCharacterControlEnabled = false;
 				ObjectID objectID = swimmingPool.GetComponent<ObjectID>();
-				GameObject Ovject = objectID._childrenObjects[0];
+				GameObject catPosObject = objectID._childrenObjects[0];
 				_catResetPos = objectID._childrenObjects[1].transform;
 				swimmingPool = objectID._childrenObjects[2];
 				transform.parent = swimmingPool.transform;
-				transform.position = Ovject.transform.position;
-				transform.rotation = Ovject.transform.rotation;
+				transform.position = catPosObject.transform.position;
+				transform.rotation = catPosObject.transform.rotation;
 				CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.CATANIM_SWIM_TYPE);
 				swimmingPool.GetComponent<hoMove>().enabled = true;
 				if (CameraRotationHandler.Instance){
@@ -617,8 +617,8 @@ public class CatCollisionHandler : MonoBehaviour
 				}
 
 				//Swimming and water sound
-				if(SoundManager.Insatnce){
-						SoundManager.Insatnce.PlayLoopEffect(e_LEVELSTATE.SwimmingPool);
+				if(SoundManager.Instance){
+						SoundManager.Instance.PlayLoopEffect(e_LEVELSTATE.SwimmingPool);
 				}
 				if (MapHandler.Instance) {
 						MapHandler.Instance.CheckForDestroyedObjects(swimmingPool);
@@ -637,17 +637,17 @@ public class CatCollisionHandler : MonoBehaviour
 				}
 				
 				ObjectID objectID = RotatingWheel.GetComponent<ObjectID>();
-				GameObject Ovject = objectID._childrenObjects[0];
+				GameObject catPosObject = objectID._childrenObjects[0];
 				_catResetPos = objectID._childrenObjects[1].transform;
-				GameObject Object = objectID._childrenObjects[2];
+				GameObject wheelObject = objectID._childrenObjects[2];
 				GameObject cameraRotate1 = objectID._childrenObjects[3];
 				StaticVariables.mGameState = e_GAME_STATE.GAME_STATE_OBJFALL;
 				transform.parent = cameraRotate1.transform;
-				transform.position = Ovject.transform.position;
-				transform.rotation = Ovject.transform.rotation;
+				transform.position = catPosObject.transform.position;
+				transform.rotation = catPosObject.transform.rotation;
 				CatAnimationController.Instance.ChangeAnimationForCat (e_CAT_ANIMATION_TYPE.CATANIM_WSING_TYPE);
 				if (CameraRotationHandler.Instance){
-						CameraRotationHandler.Instance.SetWashingMachineRotation(Object.transform);
+						CameraRotationHandler.Instance.SetWashingMachineRotation(wheelObject.transform);
 				}
 				GetComponent<CatTouchSwipeControl>().enabled = false;
 				
@@ -669,10 +669,10 @@ public class CatCollisionHandler : MonoBehaviour
 				CatController.Instance.mb_IsCharacterControlEnabled = false;
 
 				ObjectID objectID = trayParent.GetComponent<ObjectID>();
-				GameObject Ovject = objectID._childrenObjects[0];
+				GameObject catPosObject = objectID._childrenObjects[0];
 				
-				transform.position = Ovject.transform.position;
-				transform.rotation = Ovject.transform.rotation;
+				transform.position = catPosObject.transform.position;
+				transform.rotation = catPosObject.transform.rotation;
 				CatAnimationController.Instance.ChangeAnimationForCat(e_CAT_ANIMATION_TYPE.CATANIM_FRIDGE_TYPE);	// Sit or lie down
 				if (CameraRotationHandler.Instance){
 						CameraRotationHandler.Instance.SetAttackPosition();
@@ -717,8 +717,8 @@ public class CatCollisionHandler : MonoBehaviour
 						Destroy (_DoorColliderObj);
 				}
 
-				if (SoundManager.Insatnce) {
-						SoundManager.Insatnce.OnDoorOpenSound();
+				if (SoundManager.Instance) {
+						SoundManager.Instance.OnDoorOpenSound();
 				}
 				_DoorColliderObj = null;
 		}

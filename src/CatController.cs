@@ -189,12 +189,12 @@ public class CatController : MonoBehaviour
 
 	void SmoothMovement ()
 	{
-		Vector3 _cameraForward = transform.TransformDirection (Vector3.forward);
-		_cameraForward.y = 0;
-		_cameraForward = _cameraForward.normalized;
+		Vector3 _catForward = transform.TransformDirection (Vector3.forward);
+		_catForward.y = 0;
+		_catForward = _catForward.normalized;
 
 		bool isBack = mb_IsMovingBack;
-		Vector3 _MovementVector = _fVertical * _cameraForward;
+		Vector3 _MovementVector = _fVertical * _catForward;
 
 		if (_bIsGrounded) {
 			mv_InAirVelocity = Vector3.zero;

@@ -82,8 +82,8 @@ public class CatSelectionHandler : MonoBehaviour
     }
     void PlayCatSound()
     {
-        if (SoundManager.Insatnce)
-            SoundManager.Insatnce.OnCatSound();
+        if (SoundManager.Instance)
+            SoundManager.Instance.OnCatSound();
     }
     public void OnButtonClick(string _btnStr)
     {
@@ -351,7 +351,7 @@ public class CatSelectionHandler : MonoBehaviour
         {
             _UpgradeScript.DisbaleUpgrades();
             CheckForCatNextAndPrevVisibility();
-            SetNextAndPrevButtonDiableInUpgrades(true);
+            SetNextAndPrevButtonDisableInUpgrades(true);
 
         }
         else if (mCatSelectionState == e_CatSelectionState.Cap)
@@ -359,21 +359,21 @@ public class CatSelectionHandler : MonoBehaviour
             _UpgradeScript.EnableUpgrades("Hat");
             currentHat = StaticVariables._iCurrentCatHat;
             CheckForHatNextPrevButton();
-            SetNextAndPrevButtonDiableInUpgrades(false);
+            SetNextAndPrevButtonDisableInUpgrades(false);
         }
         else if (mCatSelectionState == e_CatSelectionState.Glass)
         {
             _UpgradeScript.EnableUpgrades("Glass");
             currentGlass = StaticVariables._iCurrentCatGlass;
             CheckForGlassNextPrevButton();
-            SetNextAndPrevButtonDiableInUpgrades(false);
+            SetNextAndPrevButtonDisableInUpgrades(false);
         }
         else if (mCatSelectionState == e_CatSelectionState.Tie)
         {
             _UpgradeScript.EnableUpgrades("Tie");
             currentTie = StaticVariables._iCurrentCatTie;
             CheckForTieNextPrevButton();
-            SetNextAndPrevButtonDiableInUpgrades(false);
+            SetNextAndPrevButtonDisableInUpgrades(false);
         }
 
         CheckForCatPurchasedOrNot();
@@ -576,8 +576,8 @@ public class CatSelectionHandler : MonoBehaviour
             LevelSelectionManager.Instance.OnButtonClick("Store");
             return;
         }
-        int _iremaningCoins = PlayerPrefs.GetInt(StaticVariables._sTotalCoins) - _iCatCost;
-        PlayerPrefs.SetInt(StaticVariables._sTotalCoins, _iremaningCoins);
+        int _iRemainingCoins = PlayerPrefs.GetInt(StaticVariables._sTotalCoins) - _iCatCost;
+        PlayerPrefs.SetInt(StaticVariables._sTotalCoins, _iRemainingCoins);
         UpdateCoinValues();
         string sTempStr = PlayerPrefs.GetString(StaticVariables._sUnlockedCatDetails);
         char[] chrArr = sTempStr.ToCharArray();
@@ -726,8 +726,8 @@ public class CatSelectionHandler : MonoBehaviour
             LevelSelectionManager.Instance.OnButtonClick("Store");
             return;
         }
-        int _iremaningCoins = PlayerPrefs.GetInt(StaticVariables._sTotalCoins) - _iHatCost;
-        PlayerPrefs.SetInt(StaticVariables._sTotalCoins, _iremaningCoins);
+        int _iRemainingCoins = PlayerPrefs.GetInt(StaticVariables._sTotalCoins) - _iHatCost;
+        PlayerPrefs.SetInt(StaticVariables._sTotalCoins, _iRemainingCoins);
         UpdateCoinValues();
         string sTempStr = PlayerPrefs.GetString(StaticVariables._sCatCapUnlock);
         char[] chrArr = sTempStr.ToCharArray();
@@ -862,8 +862,8 @@ public class CatSelectionHandler : MonoBehaviour
             LevelSelectionManager.Instance.OnButtonClick("Store");
             return;
         }
-        int _iremaningCoins = PlayerPrefs.GetInt(StaticVariables._sTotalCoins) - _iGlassCost;
-        PlayerPrefs.SetInt(StaticVariables._sTotalCoins, _iremaningCoins);
+        int _iRemainingCoins = PlayerPrefs.GetInt(StaticVariables._sTotalCoins) - _iGlassCost;
+        PlayerPrefs.SetInt(StaticVariables._sTotalCoins, _iRemainingCoins);
         UpdateCoinValues();
         string sTempStr = PlayerPrefs.GetString(StaticVariables._sCatGlassUnlock);
         char[] chrArr = sTempStr.ToCharArray();
@@ -996,8 +996,8 @@ public class CatSelectionHandler : MonoBehaviour
             LevelSelectionManager.Instance.OnButtonClick("Store");
             return;
         }
-        int _iremaningCoins = PlayerPrefs.GetInt(StaticVariables._sTotalCoins) - _iTieCost;
-        PlayerPrefs.SetInt(StaticVariables._sTotalCoins, _iremaningCoins);
+        int _iRemainingCoins = PlayerPrefs.GetInt(StaticVariables._sTotalCoins) - _iTieCost;
+        PlayerPrefs.SetInt(StaticVariables._sTotalCoins, _iRemainingCoins);
         UpdateCoinValues();
         string sTempStr = PlayerPrefs.GetString(StaticVariables._sCatTieUnlock);
         char[] chrArr = sTempStr.ToCharArray();
@@ -1040,7 +1040,7 @@ public class CatSelectionHandler : MonoBehaviour
         return _iTieCost;
     }
 
-    void SetNextAndPrevButtonDiableInUpgrades(bool isEnable)
+    void SetNextAndPrevButtonDisableInUpgrades(bool isEnable)
     {
         btn_NextCat.SetActive(isEnable);
         btn_PrevCat.SetActive(isEnable);

@@ -111,8 +111,8 @@ public class DogFollowScript : MonoBehaviour
 
 
 		if (_dis < 2.0f && !isFade) {
-			if (SoundManager.Insatnce) {
-				SoundManager.Insatnce.OnDogSound ();
+			if (SoundManager.Instance) {
+				SoundManager.Instance.OnDogSound ();
 			}
 
 			isFade = true;

@@ -25,7 +25,7 @@ public class FuntionalityEnableTimer : MonoBehaviour {
 
 			if(_RefClass._fWaitingTime <= 0)
 			{
-				DisbaleTimerValue();
+				DisableTimerValue();
 			}
 		}
 	}
@@ -38,20 +38,20 @@ public class FuntionalityEnableTimer : MonoBehaviour {
     float getFillAmount()
 	{
 		float fillAmount = 0;
-		float LobbyArrowTime = 0;
+		float fullWaitingTime = 0;
 		switch (_RefClass.mObjectType) {
 			case e_OBJECT_TYPE.WAshingMachine :
-				LobbyArrowTime = StaticVariables._fWashingMachineWaitingTime ;
+				fullWaitingTime = StaticVariables._fWashingMachineWaitingTime ;
 				break;
 			case e_OBJECT_TYPE.RotatingWheel :
-                	LobbyArrowTime = StaticVariables._fRotatingObjWaitingTime;
+                	fullWaitingTime = StaticVariables._fRotatingObjWaitingTime;
 					break;
 			case e_OBJECT_TYPE.ScratchPole :
-				LobbyArrowTime = StaticVariables._fSwipeWaitingTime;
+				fullWaitingTime = StaticVariables._fSwipeWaitingTime;
 				break;
 
 		}
-		fillAmount = (_RefClass._fWaitingTime) / (LobbyArrowTime);
+		fillAmount = (_RefClass._fWaitingTime) / (fullWaitingTime);
 		return fillAmount; 
 	}
 
@@ -62,14 +62,14 @@ public class FuntionalityEnableTimer : MonoBehaviour {
 		if (_objClass._bWaitingTimerEnabled) {
 			EnableTimerValues();
 		} else {
-			DisbaleTimerValue();
+			DisableTimerValue();
 		}
         
 	}
 
 	/// <summary>
 	/// The button, its raycast and its click animation are all switched off so the locked button
-	/// takes no input. DisbaleTimerValue reverses each of these.
+	/// takes no input. DisableTimerValue reverses each of these.
 	/// </summary>
 	void EnableTimerValues()
 	{
@@ -83,7 +83,7 @@ public class FuntionalityEnableTimer : MonoBehaviour {
 	   		gameObject.GetComponent<ButtonClickAnimation>().enabled = false;
 	}
 
-	void DisbaleTimerValue()
+	void DisableTimerValue()
 	{
 		isCheckUpdate = false;
 		_Timer.gameObject.SetActive (false);

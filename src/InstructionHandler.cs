@@ -71,7 +71,7 @@ public class InstructionHandler : MonoBehaviour {
 		// leaves everything hidden and the static tutorial state unchanged.
 		switch (insID) {
 		case 100 :
-			DisbaleInstructions ();
+			DisableInstructions ();
 			break;
 		// The first step shows only the joystick; the jump button appears from id 2 onwards.
 		case 1:
@@ -153,7 +153,7 @@ public class InstructionHandler : MonoBehaviour {
 	/// Brings back both control buttons if a step hid them, and clears the active id so no hint is
 	/// treated as showing.
 	/// </summary>
-	void DisbaleInstructions()
+	void DisableInstructions()
 	{
 		if (!_JoyStickBtn.activeInHierarchy) {
 			_JoyStickBtn.SetActive (true);

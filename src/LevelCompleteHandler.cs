@@ -86,9 +86,9 @@ public class LevelCompleteHandler : MonoBehaviour {
 			yield return new WaitForSeconds(.1f);
 		}
 		
-		if(SoundManager.Insatnce)
+		if(SoundManager.Instance)
 		{
-			SoundManager.Insatnce.OnIncreaseScoreSound();
+			SoundManager.Instance.OnIncreaseScoreSound();
 		}
 		
 		_TimerBonusStripe.SetActive(true);
@@ -140,9 +140,9 @@ public class LevelCompleteHandler : MonoBehaviour {
 	{ 
 		iTween.MoveTo(_TimerBonusStripe,iTween.Hash("position",new Vector3(0,48f,0),"time",.3f,"islocal",true,"easetype",iTween.EaseType.easeOutBounce));
 		iTween.ScaleTo(_TimerBonusStripe,iTween.Hash("scale",Vector3.one,"time",.3f,"delay",0f,"easetype",iTween.EaseType.easeOutBounce)); 
-		if(SoundManager.Insatnce)
+		if(SoundManager.Instance)
 		{ 
-			SoundManager.Insatnce.StopLoopClip();
+			SoundManager.Instance.StopLoopClip();
 		} 
 	} 
 	
@@ -201,9 +201,9 @@ public class LevelCompleteHandler : MonoBehaviour {
 			
 			if( i < _iTotalStarsInGame) 
 			{
-				if(SoundManager.Insatnce)
+				if(SoundManager.Instance)
 				{
-					SoundManager.Insatnce.OnStarEnableSound(i);
+					SoundManager.Instance.OnStarEnableSound(i);
 				} 
 				Stars[i].enabled = true;
 				Stars[i].transform.localScale = Vector3.one * 5;
@@ -215,9 +215,9 @@ public class LevelCompleteHandler : MonoBehaviour {
 		if(Btn_Next){ 
 			iTween.ScaleTo(Btn_Next, iTween.Hash("scale",Vector3.one,"time",.35f,"easetype",iTween.EaseType.easeOutBack));  
 		}  
-		if(SoundManager.Insatnce)
+		if(SoundManager.Instance)
 		{
-			SoundManager.Insatnce.SetBGSounds(1,false);
+			SoundManager.Instance.SetBGSounds(1,false);
 		}
 	}  
 }

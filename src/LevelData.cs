@@ -268,23 +268,23 @@ public class LevelData : MonoBehaviour
 
             if (_t.mState == e_LEVELSTATE.HitTarget)
             {
-                List<LevelTargetType> _x = _t._targetType;
-                for (int k = _x.Count - 1; k >= 0; k--)
+                List<LevelTargetType> _types = _t._targetType;
+                for (int k = _types.Count - 1; k >= 0; k--)
                 {
-                    LevelTargetType _y = _x[k];
+                    LevelTargetType _type = _types[k];
 
-                    if (_y.mState == MHitObjectType)
+                    if (_type.mState == MHitObjectType)
                     {
-                        _y._iCount -= 1;
+                        _type._iCount -= 1;
 
-                        if (_y._iCount <= 0)
+                        if (_type._iCount <= 0)
                         {
-                            _x.Remove(_y);
+                            _types.Remove(_type);
                         }
                     }
                 }
 
-                if (_x.Count <= 0)
+                if (_types.Count <= 0)
                 {
                     _targetsList.Remove(_t);
                 }

@@ -238,9 +238,9 @@ public class LevelSelectionManager : MonoBehaviour {
 
     void Start()
     {
-		if(SoundManager.Insatnce)
+		if(SoundManager.Instance)
 		{
-			SoundManager.Insatnce.SetBGSounds(1,false);
+			SoundManager.Instance.SetBGSounds(1,false);
 		}
         CheckForShopButtons();
     }

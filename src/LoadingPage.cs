@@ -18,9 +18,9 @@ public class LoadingPage : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-		if(SoundManager.Insatnce)
+		if(SoundManager.Instance)
 		{
-			SoundManager.Insatnce.SetBGSounds(2,false);
+			SoundManager.Instance.SetBGSounds(2,false);
 		}
 
         ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.HideGPlus, string.Empty);
@@ -38,9 +38,9 @@ public class LoadingPage : MonoBehaviour
     IEnumerator ChangeSceneWithDelay(float delay)
     {
         yield return new WaitForSeconds(delay);
-		if(SoundManager.Insatnce)
+		if(SoundManager.Instance)
 		{
-			SoundManager.Insatnce.PlayCatInLoadingPage();
+			SoundManager.Instance.PlayCatInLoadingPage();
 		}
         _AsyncProcess = SceneManager.LoadSceneAsync(StaticVariables._sSceneToLoad);
         _AsyncProcess.allowSceneActivation = true;

@@ -46,9 +46,9 @@ public class MenuCameraHandler : MonoBehaviour
     {
         iTween.ValueTo(this.gameObject, iTween.Hash("from", 0, "to", .6f, "time", 2, "easetype", iTween.EaseType.linear, "onupdate", "UpdateBlur", "onupdatetarget", this.gameObject));
     }
-    public void UpdateBlur(float _opcaity)
+    public void UpdateBlur(float _opacity)
     {
-        _BlurImg.color = new Color(_BlurImg.color.r, _BlurImg.color.g, _BlurImg.color.b, _opcaity);
+        _BlurImg.color = new Color(_BlurImg.color.r, _BlurImg.color.g, _BlurImg.color.b, _opacity);
     }
     #endregion gameobject methods
 }

@@ -51,9 +51,9 @@ public class MenuPageHandler : MonoBehaviour
         Invoke("ShowMenuPage", 1.5f);
 
         /*Sound Manager*/
-        if (SoundManager.Insatnce)
+        if (SoundManager.Instance)
         {
-            SoundManager.Insatnce.SetBGSounds(1);
+            SoundManager.Instance.SetBGSounds(1);
         }
 
         InvokeRepeating("PlayCatSound", 0.5f, 5f);
@@ -73,7 +73,7 @@ public class MenuPageHandler : MonoBehaviour
     {
         if (StaticVariables.mMenuState == e_MENUSTATE.Menu)
         {
-            SoundManager.Insatnce.OnCatSound();
+            SoundManager.Instance.OnCatSound();
         }
     }
 
@@ -392,9 +392,9 @@ public class MenuPageHandler : MonoBehaviour
     void OnSoundbuttonClick()
     {
         StaticVariables.mMenuState = e_MENUSTATE.Settings;
-        if (SoundManager.Insatnce)
+        if (SoundManager.Instance)
         {
-            SoundManager.Insatnce.OnSoundButtonClick();
+            SoundManager.Instance.OnSoundButtonClick();
         }
     }
 

@@ -60,108 +60,108 @@ public class MissionHandler : MonoBehaviour
 
 		SetLevelNoAndTime ();
 		// LevelData.Instance must already be set when this runs, or the read throws.
-		List<LevelTargets> list = LevelData.Instance._targetsList;
+		List<LevelTargets> targets = LevelData.Instance._targetsList;
 		// Both text lines are cleared first. Each one is filled again only if a matching target,
 		// or a dog-chase level, is found below.
 		_SetScoreText.text = string.Empty;
 		_txtCollect.text = string.Empty;
-		for (int i = 0; i < list.Count; i++) {						
+		for (int i = 0; i < targets.Count; i++) {						
 			// Each level state picks a fixed slot in _spriteObj. The highest slot used is 29, so
 			// the array needs at least 30 sprites once a shield target appears. States that match
 			// no branch add nothing.
-			if (list [i].mState == e_LEVELSTATE.FRAME_AND_PAINTING_COUNT) {
-				InstanciateObj (_spriteObj [3], list [i]._iCount);				
-			} else if (list [i].mState == e_LEVELSTATE.BOUNCING_COUNT) {
-				InstanciateObj (_spriteObj [0], list [i]._iCount);								
-			} else if (list [i].mState == e_LEVELSTATE.CAT_TOY_COUNT) {
-				InstanciateObj (_spriteObj [13], list [i]._iCount);								
-			} else if (list [i].mState == e_LEVELSTATE.HitTarget) {
+			if (targets [i].mState == e_LEVELSTATE.FRAME_AND_PAINTING_COUNT) {
+				InstantiateObj (_spriteObj [3], targets [i]._iCount);				
+			} else if (targets [i].mState == e_LEVELSTATE.BOUNCING_COUNT) {
+				InstantiateObj (_spriteObj [0], targets [i]._iCount);								
+			} else if (targets [i].mState == e_LEVELSTATE.CAT_TOY_COUNT) {
+				InstantiateObj (_spriteObj [13], targets [i]._iCount);								
+			} else if (targets [i].mState == e_LEVELSTATE.HitTarget) {
 				// A hit-type target has no row of its own and expands into one row per object type
 				// it lists. Each row shows that type's own count.
-				List<LevelTargetType> list2 = list [i]._targetType;
-				for (int i2 = 0; i2 < list2.Count; i2++) {
-					switch (list2 [i2].mState) {
+				List<LevelTargetType> targetTypes = targets [i]._targetType;
+				for (int j = 0; j < targetTypes.Count; j++) {
+					switch (targetTypes [j].mState) {
 					case e_OBJECT_TYPE.POPCORN_COUNT:					
-						InstanciateObj (_spriteObj [5], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [5], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.KNIFE_COUNT:
-						InstanciateObj (_spriteObj [6], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [6], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.CATNIP_COUNT:
-						InstanciateObj (_spriteObj [7], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [7], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.BALL_COUNT:
 						// Plain balls and balls of wool share the same icon.
 						case e_OBJECT_TYPE.BALL_WOOL_COUNT:
-						InstanciateObj (_spriteObj [10], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [10], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.TV:
-						InstanciateObj (_spriteObj [11], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [11], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.MAGIC_BOOK_COUNT:
-						InstanciateObj (_spriteObj [12], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [12], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.THROWABLE_COUNT:
-						InstanciateObj (_spriteObj [15], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [15], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.ROTATING_OBJECT_COUNT:
-						InstanciateObj (_spriteObj [16], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [16], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.DEVIL_COUNT:
-						InstanciateObj (_spriteObj [17], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [17], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.ANGEL_COUNT:
-						InstanciateObj (_spriteObj [18], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [18], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.FAN_COUNT:
-						InstanciateObj (_spriteObj [19], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [19], targetTypes [j]._iCount);
 						break;
 						case e_OBJECT_TYPE.SHEILD_COUNT:
-						InstanciateObj (_spriteObj [29], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [29], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.CAULDRON_COUNT:
-						InstanciateObj (_spriteObj [20], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [20], targetTypes [j]._iCount);
 						break;
 
 					case e_OBJECT_TYPE.VC_CAKE_COUNT:
-						InstanciateObj (_spriteObj [21], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [21], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.CACTUS_COUNT:
-						InstanciateObj (_spriteObj [22], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [22], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.TORNADO_COUNT:
-						InstanciateObj (_spriteObj [23], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [23], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.DRAGON_COUNT:
-						InstanciateObj (_spriteObj [24], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [24], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.BENGAL_CAT_COUNT:
-						InstanciateObj (_spriteObj [25], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [25], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.BALL_OF_WATER_COUNT:
-						InstanciateObj (_spriteObj [26], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [26], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.CANDLE_COUNT:
-						InstanciateObj (_spriteObj [27], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [27], targetTypes [j]._iCount);
 						break;
 					case e_OBJECT_TYPE.WASHING_MACHINE_POPCORN_COUNT:
-						InstanciateObj (_spriteObj [28], list2 [i2]._iCount);
+						InstantiateObj (_spriteObj [28], targetTypes [j]._iCount);
 						break;
 					}
 				}
-			}else if (list [i].mState == e_LEVELSTATE.ACCURACY_COUNT) {
-				InstanciateObj (_spriteObj [4], list [i]._iCount);
-			} else if (list [i].mState == e_LEVELSTATE.COIN_LEFTOVER_COUNT) {
-				InstanciateObj (_spriteObj [14], list [i]._iCount);
-			} else if (list [i].mState == e_LEVELSTATE.Score) {
+			}else if (targets [i].mState == e_LEVELSTATE.ACCURACY_COUNT) {
+				InstantiateObj (_spriteObj [4], targets [i]._iCount);
+			} else if (targets [i].mState == e_LEVELSTATE.COIN_LEFTOVER_COUNT) {
+				InstantiateObj (_spriteObj [14], targets [i]._iCount);
+			} else if (targets [i].mState == e_LEVELSTATE.Score) {
 				// A score goal does not add a row. It only fills the score sentence.
-				SetScore (list [i]._iCount);
-			} else if (list [i].mState == e_LEVELSTATE.COLLIDE) {
-				InstanciateObj (_spriteObj [2], list [i]._iCount);
-			} else if (list [i].mState == e_LEVELSTATE.CollectCoins) {
-				InstanciateObj (_spriteObj [8], list [i]._iCount);
-			} else if (list [i].mState == e_LEVELSTATE.BOUNCING) {
-				InstanciateObj (_spriteObj [1], list [i]._iCount);
+				SetScore (targets [i]._iCount);
+			} else if (targets [i].mState == e_LEVELSTATE.COLLIDE) {
+				InstantiateObj (_spriteObj [2], targets [i]._iCount);
+			} else if (targets [i].mState == e_LEVELSTATE.CollectCoins) {
+				InstantiateObj (_spriteObj [8], targets [i]._iCount);
+			} else if (targets [i].mState == e_LEVELSTATE.BOUNCING) {
+				InstantiateObj (_spriteObj [1], targets [i]._iCount);
 			}
 		}
 		// Dog-chase levels get one extra row with a fixed text in place of a count. It goes into
@@ -187,7 +187,7 @@ public class MissionHandler : MonoBehaviour
 		_MissionList.Clear ();
 	}
 
-	void InstanciateObj (Sprite _img, int Count)
+	void InstantiateObj (Sprite _img, int Count)
 	{
 		// The instruction line is set whenever at least one row exists.
 		_txtCollect.text = "* Hit all following objects to complete level.";

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class SoundManager : MonoBehaviour
 {
-    public static SoundManager Insatnce;
+    public static SoundManager Instance;
 
     [Header("Sound Button:")]
     [SerializeField]
@@ -100,26 +100,26 @@ public class SoundManager : MonoBehaviour
 
     void Awake()
     {
-        if (Insatnce == null)
+        if (Instance == null)
         {
-            Insatnce = this;
+            Instance = this;
         }
         SetSoundStatus();
     }
 
     void OnEnable()
     {
-        if (Insatnce == null)
+        if (Instance == null)
         {
-            Insatnce = this;
+            Instance = this;
         }
     }
 
     void OnDisable()
     {
-        if (Insatnce == this)
+        if (Instance == this)
         {
-            Insatnce = null;
+            Instance = null;
         }
     }
 

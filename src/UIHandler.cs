@@ -89,9 +89,9 @@ public class UIHandler : MonoBehaviour
 	void Start () {      
 		ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.ShowAds,string.Empty,null,eACHIEVEMENTS_STATE.None,eADS_STATE.GamePlay); 
         //For BGSOund
-        if(SoundManager.Insatnce)
+        if(SoundManager.Instance)
         {
-            SoundManager.Insatnce.SetBGSounds(3,false);
+            SoundManager.Instance.SetBGSounds(3,false);
         } 
 
         StaticVariables.mGameState = e_GAME_STATE.GamePlay;
@@ -375,8 +375,8 @@ public class UIHandler : MonoBehaviour
 		_fDogSoundTimer+=Time.deltaTime;
 		if(_fDogSoundTimer >1 ){
 			_fDogSoundTimer = 0;
-			if(SoundManager.Insatnce){
-				SoundManager.Insatnce.OnDogSound();
+			if(SoundManager.Instance){
+				SoundManager.Instance.OnDogSound();
 			}
 		}
 
@@ -605,9 +605,9 @@ public class UIHandler : MonoBehaviour
 	private void OnSoundClick(){
 		
 		StaticVariables.mGameState = e_GAME_STATE.Pause;
-	        if(SoundManager.Insatnce)
+	        if(SoundManager.Instance)
 	        {
-	           SoundManager.Insatnce.OnSoundButtonClick();
+	           SoundManager.Instance.OnSoundButtonClick();
 	        }
 	}
 
@@ -623,10 +623,10 @@ public class UIHandler : MonoBehaviour
 		StaticVariables.mGameState = e_GAME_STATE.None;		
 		OnDisableGamePlay();
 		_gLevelCompleteUI.SetActive(true);
-		if(SoundManager.Insatnce)
+		if(SoundManager.Instance)
       	{
-			SoundManager.Insatnce.SetBGSounds(2,false);     
-			SoundManager.Insatnce.OnLevelCompleteSound();
+			SoundManager.Instance.SetBGSounds(2,false);     
+			SoundManager.Instance.OnLevelCompleteSound();
 		}
 		_gLevelCompleteUI.GetComponent<LevelCompleteHandler>()._iTimerValue = (int)StaticVariables._fTimerForLevels*5;
 		
@@ -729,10 +729,10 @@ public class UIHandler : MonoBehaviour
 	#endregion
 
 	public void ShowLevelFailed(){
-		if(SoundManager.Insatnce)
+		if(SoundManager.Instance)
       	{       
-			SoundManager.Insatnce.OnLevelFailedSound();
-			SoundManager.Insatnce.SetBGSounds(2,false);
+			SoundManager.Instance.OnLevelFailedSound();
+			SoundManager.Instance.SetBGSounds(2,false);
 		}
 		StaticVariables.mGameState = e_GAME_STATE.None;		
 		OnDisableGamePlay();
