@@ -50,7 +50,6 @@ public class CatCollisionHandler : MonoBehaviour
 				}
 
 				if (_col.transform.tag == "FoodTrigger") {
-						Vector3 currentVelocity = gameObject.GetComponent<CharacterController>().velocity;
 						_col.transform.parent.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * 10, _col.point);
 				}
 
@@ -62,7 +61,6 @@ public class CatCollisionHandler : MonoBehaviour
 						if (objectId.mg_Particle != null) {
 						    objectId.mg_Particle.SetActive(true);
 						}
-						Vector3 currentVelocity = gameObject.GetComponent<CharacterController>().velocity + transform.forward * 0.25f;
 						_col.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * 10, _col.point);
 						CheckForScoring(_col.gameObject);
 				} else if (_col.transform.tag == "Light") {
@@ -73,7 +71,6 @@ public class CatCollisionHandler : MonoBehaviour
 						if (objectId.mg_Particle != null) {
 						    objectId.mg_Particle.SetActive(true);
 						}
-						Vector3 currentVelocity = gameObject.GetComponent<CharacterController>().velocity + transform.forward * 0.25f;
 						_col.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * 10, _col.point);
 						CheckForScoring(_col.gameObject);
 				} else if (_col.transform.tag == "Computer") {
@@ -84,7 +81,6 @@ public class CatCollisionHandler : MonoBehaviour
 						if (objectId.mg_Particle != null) {
 						    objectId.mg_Particle.SetActive(true);
 						}
-						Vector3 currentVelocity = gameObject.GetComponent<CharacterController>().velocity + transform.forward * 0.25f;
 						_col.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * 10, _col.point);
 						CheckForScoring(_col.gameObject);
 				} else if (_col.transform.tag == "Chair") {
@@ -94,7 +90,6 @@ public class CatCollisionHandler : MonoBehaviour
 						}if (objectId.mg_Particle != null) {
 						    objectId.mg_Particle.SetActive(true);
 						}
-						Vector3 currentVelocity = gameObject.GetComponent<CharacterController>().velocity + transform.forward * 0.25f;
 						_col.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * 25, _col.point);
 						CheckForScoring(_col.gameObject);
 				} else if (_col.transform.tag == "FlowerPot") {
@@ -104,7 +99,6 @@ public class CatCollisionHandler : MonoBehaviour
 						}if (objectId.mg_Particle != null) {
 						    objectId.mg_Particle.SetActive(true);
 						}
-						Vector3 currentVelocity = gameObject.GetComponent<CharacterController>().velocity + transform.forward * 0.25f;
 						_col.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * 10, _col.point);
 						CheckForScoring(_col.gameObject);
 				} else if (_col.transform.tag == "Speakers") {
@@ -115,7 +109,6 @@ public class CatCollisionHandler : MonoBehaviour
 						    objectId.mg_Particle.SetActive(true);
 						}
 						
-						Vector3 currentVelocity = gameObject.GetComponent<CharacterController>().velocity + transform.forward * 0.25f;
 						_col.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * 10, _col.point);
 						CheckForScoring(_col.gameObject);
 				} else if (_col.transform.tag == "Pot") {
@@ -125,7 +118,6 @@ public class CatCollisionHandler : MonoBehaviour
 						}if (objectId.mg_Particle != null) {
 						    objectId.mg_Particle.SetActive(true);
 						}
-						Vector3 currentVelocity = gameObject.GetComponent<CharacterController>().velocity + transform.forward * 0.25f;
 						_col.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * 10, _col.point);
 						CheckForScoring(_col.gameObject);
 				} else if (_col.transform.tag == "Vessels") {
@@ -137,7 +129,6 @@ public class CatCollisionHandler : MonoBehaviour
 						    objectId.mg_Particle.SetActive(true);
 						}
 						
-						Vector3 currentVelocity = gameObject.GetComponent<CharacterController>().velocity + transform.forward * 0.25f;
 						_col.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * 10, _col.point);
 						CheckForScoring(_col.gameObject);
 				} else if (_col.transform.tag == "Cups") {
@@ -148,7 +139,6 @@ public class CatCollisionHandler : MonoBehaviour
 						    objectId.mg_Particle.SetActive(true);
 						}
 						
-						Vector3 currentVelocity = gameObject.GetComponent<CharacterController>().velocity + transform.forward * 0.25f;
 						_col.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * 10, _col.point);
 						CheckForScoring(_col.gameObject);
 				} else if (_col.transform.tag == "Plates") {
@@ -159,7 +149,6 @@ public class CatCollisionHandler : MonoBehaviour
 						    objectId.mg_Particle.SetActive(true);
 						}
 						
-						Vector3 currentVelocity = gameObject.GetComponent<CharacterController>().velocity + transform.forward * 0.25f;
 						_col.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * 10, _col.point);
 						CheckForScoring(_col.gameObject);
 				} else if (_col.transform.tag == "Bottles") {
@@ -170,7 +159,6 @@ public class CatCollisionHandler : MonoBehaviour
 						    objectId.mg_Particle.SetActive(true);
 						}
 						
-						Vector3 currentVelocity = gameObject.GetComponent<CharacterController>().velocity + transform.forward * 0.25f;
 						_col.gameObject.GetComponent<Rigidbody>().AddForceAtPosition(transform.forward * 10, _col.point);
 						CheckForScoring(_col.gameObject);
 				}

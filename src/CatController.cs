@@ -193,7 +193,6 @@ public class CatController : MonoBehaviour
 		_catForward.y = 0;
 		_catForward = _catForward.normalized;
 
-		bool isBack = mb_IsMovingBack;
 		Vector3 _MovementVector = _fVertical * _catForward;
 
 		if (_bIsGrounded) {

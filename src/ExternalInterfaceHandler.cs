@@ -197,12 +197,6 @@ public class ExternalInterfaceHandler : MonoBehaviour
             case eBUTTON_CALL_STATE.ShowAds:
                 {
                     AdLevelNo = StaticVariables._iCurrentLevel;
-                    float _currDelay = 10f;
-                    if (_currDelay <= 0f)
-                    {
-                        _currDelay = 0f;
-                    }
-
                     if (mAdsState == eADS_STATE.None)
                     {
                         print("No Ads");
@@ -452,11 +446,7 @@ public class ExternalInterfaceHandler : MonoBehaviour
 	/// </summary>
 	public string getStringForBuyButtons(int buttonId)
 	{
-		string result = "Buy";
-
-		result = PlayerPrefs.GetString(InAppPurchaseManager.allSkus[buttonId],"Buy");
-		
-		return result;
+		return PlayerPrefs.GetString(InAppPurchaseManager.allSkus[buttonId],"Buy");
 	}
 	
 	/// <summary>

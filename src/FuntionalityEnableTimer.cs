@@ -37,7 +37,6 @@ public class FuntionalityEnableTimer : MonoBehaviour {
     /// </summary>
     float getFillAmount()
 	{
-		float fillAmount = 0;
 		float fullWaitingTime = 0;
 		switch (_RefClass.mObjectType) {
 			case e_OBJECT_TYPE.WAshingMachine :
@@ -51,8 +50,7 @@ public class FuntionalityEnableTimer : MonoBehaviour {
 				break;
 
 		}
-		fillAmount = (_RefClass._fWaitingTime) / (fullWaitingTime);
-		return fillAmount; 
+		return (_RefClass._fWaitingTime) / (fullWaitingTime);
 	}
 
 	public void OnButtonEnable(ObjectID _objClass)

@@ -106,14 +106,14 @@ public class LevelManager : MonoBehaviour
 
     public void ShowCoinParticle(Vector3 pos)
 	{
-		GameObject _temp = GameObject.Instantiate(_CoinParticle, pos, Quaternion.identity) as GameObject;		
+		GameObject.Instantiate(_CoinParticle, pos, Quaternion.identity);		
 	}
 	
 	public void ShowScratchPoleParticle(Vector3 pos)
 	{
 		
 		pos += new Vector3(0f,0.25f,0f);
-		GameObject _temp = GameObject.Instantiate(_ScratchPoleParticle, pos, Quaternion.identity) as GameObject;
+		GameObject _temp = GameObject.Instantiate(_ScratchPoleParticle, pos, Quaternion.identity);
 		
 		_temp.transform.eulerAngles = new Vector3(-90f,0f,0f);
 		Destroy(_temp, 2f);
@@ -121,7 +121,7 @@ public class LevelManager : MonoBehaviour
 	
 	void OnStartSelectCat()
 	{
-		GameObject _curCat = (GameObject)Instantiate(_Cats[StaticVariables._iCurrentCat - 1]); 		
+		Instantiate(_Cats[StaticVariables._iCurrentCat - 1]); 		
 		
 		Invoke("setAutoCamTarget",0.1f);
 	}

@@ -80,13 +80,10 @@ public class LevelSelectionHandler : MonoBehaviour
                     _LevelObj[i].transform.GetChild(0).GetComponent<Image>().color = new Color(1, 1, 1, 1f);
                 }
             }
-            float mTempVal = 1;
-            int mCount = PlayerPrefs.GetInt(StaticVariables._sUnlockedLevelsDetails);
-
-            mTempVal = (float)mCount / (float)StaticVariables._iTotalLevel;
+            float mUnlockedFraction = (float)mUnlockCount / StaticVariables._iTotalLevel;
             if (_ScrollViewContent)
             {
-                _ScrollViewContent.GetComponent<RectTransform>().anchoredPosition = new Vector2(-8800 * mTempVal, 
+                _ScrollViewContent.GetComponent<RectTransform>().anchoredPosition = new Vector2(-8800 * mUnlockedFraction, 
                     _ScrollViewContent.GetComponent<RectTransform>().anchoredPosition.y);
             }
         }

@@ -35,7 +35,7 @@ public class MapHandler : MonoBehaviour
 	public void InitilaizeMapDatas (GameObject[] _mapObjects)
 	{
 		foreach (GameObject _obj in _mapObjects) {
-			GameObject _marker = (GameObject)Instantiate (_markerTemplate);
+			GameObject _marker = Instantiate (_markerTemplate);
 			_marker.transform.SetParent (transform, false);
 			_marker.SetActive (true);
 			_objects.Add (_obj);

@@ -168,7 +168,7 @@ public class MissionHandler : MonoBehaviour
 		// _MissionList so the next rebuild destroys it too.
 		if (StaticVariables._bIsDogChaseLevel) {
 			_txtCollect.text = "* Hit all following objects to complete level.";
-			GameObject _obj = Instantiate (_MissionObj) as GameObject;
+			GameObject _obj = Instantiate (_MissionObj);
 			_obj.GetComponent<Image> ().sprite = _spriteObj [9];
 			_obj.transform.SetParent (_parentObj);
 			_obj.SetActive (true);
@@ -191,7 +191,7 @@ public class MissionHandler : MonoBehaviour
 	{
 		// The instruction line is set whenever at least one row exists.
 		_txtCollect.text = "* Hit all following objects to complete level.";
-		GameObject _obj = Instantiate (_MissionObj) as GameObject;
+		GameObject _obj = Instantiate (_MissionObj);
 		_obj.GetComponent<Image> ().sprite = _img;
 		// The row's root Image takes the icon. The row's first child must carry a Text, which
 		// shows the count, for example "X 3".

@@ -15,7 +15,7 @@ public class ObjectFloatingAnimation : MonoBehaviour
 	{
 		// The integer overload excludes 10, so each object tilts by 5 to 9 degrees. For example, 7
 		// swings the object to (7, y, -7) and back every 2 seconds.
-		float randomVal = (float)Random.Range (5, 10);
+		float randomVal = Random.Range (5, 10);
 
 		iTween.RotateTo (gameObject, iTween.Hash ("x", randomVal, "z", -randomVal, "time", 2f, "looptype", iTween.LoopType.pingPong, "islocal", true, "easetype", iTween.EaseType.linear));
 

@@ -569,7 +569,7 @@ public class UIHandler : MonoBehaviour
 
 
 	public void OnScoreIncrement(int scoreVal,string _str=""){
-		GameObject go = (GameObject)Instantiate(_gScoreText);
+		GameObject go = Instantiate(_gScoreText);
 		go.GetComponent<Text>().text = _str+ " +"+scoreVal;
 		go.transform.SetParent(_tParentForScoreAnimation);
 		go.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f,0);
