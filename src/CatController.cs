@@ -125,7 +125,7 @@ public class CatController : MonoBehaviour
 			_bIsAttack = TCKInput.GetButtonDown ("attackBtn");
 		}
 
-		if (StaticVariables._IsInstructionAvalaible) {
+		if (StaticVariables._IsInstructionAvailable) {
 
 			if (StaticVariables._iInstructionID != 2) {
 				_bIsJump = false;	

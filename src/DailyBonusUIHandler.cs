@@ -45,7 +45,7 @@ public class DailyBonusUIHandler : MonoBehaviour
 			selectedDay = 0;
 		}
 
-		if (DailyBonusScript.isDailyBonusAvaliable && PlayerPrefs.GetInt (DailyBonusScript._dailyBonusClaimed) == 0) {
+		if (DailyBonusScript.isDailyBonusAvailable && PlayerPrefs.GetInt (DailyBonusScript._dailyBonusClaimed) == 0) {
 			_TodayButton [selectedDay].enabled = true;
 			_TodayButton [selectedDay].transform.GetChild (0).gameObject.SetActive (true);
 

@@ -77,7 +77,7 @@ public class InstructionHandler : MonoBehaviour {
 		case 1:
 			_JoyStickHand.SetActive (true);
 			StaticVariables._iInstructionID = 1;
-			StaticVariables._IsInstructionAvalaible = true;
+			StaticVariables._IsInstructionAvailable = true;
 			_JoyStickBtn.SetActive (true);
 			_JumpBtn.SetActive (false);
 			_Panel1Ins.text = "* Move JoyStick To move player.";
@@ -86,7 +86,7 @@ public class InstructionHandler : MonoBehaviour {
 		case 2: 
 			_JumpHand.SetActive (true);
 			StaticVariables._iInstructionID = 2;
-			StaticVariables._IsInstructionAvalaible = true;
+			StaticVariables._IsInstructionAvailable = true;
 			_JoyStickBtn.SetActive (true);
 			_JumpBtn.SetActive (true);
 			_Panel1.SetActive(true);
@@ -96,10 +96,10 @@ public class InstructionHandler : MonoBehaviour {
 		case 3: 
 			_EatBtnHand.SetActive (true);
 			StaticVariables._iInstructionID = 3;
-			StaticVariables._IsInstructionAvalaible = true;
+			StaticVariables._IsInstructionAvailable = true;
 			// The key is the prefix joined with a number, which is not always the case id: id 3
 			// writes number 2 and id 104 writes number 1.
-			PlayerPrefs.SetInt(StaticVariables._sInstructiona + 2 , 1);
+			PlayerPrefs.SetInt(StaticVariables._sInstruction + 2 , 1);
 			_Panel1.SetActive(true);
 			_Panel1Ins.text = "* Press Eat Button to make cat to EAT food.";
 			break;
@@ -108,43 +108,43 @@ public class InstructionHandler : MonoBehaviour {
 			_Panel2Ins.text = "* Press to pause the game" ;
 			_PauseBtnHand.SetActive(true);
 			StaticVariables._iInstructionID = 101;
-			StaticVariables._IsInstructionAvalaible = true;
+			StaticVariables._IsInstructionAvailable = true;
 			break;
 		case 102:
 			_Panel2.SetActive(true);
 			_Panel2Ins.text = "* Game Play time";
 			_TimerBtnHnd.SetActive(true);
 			StaticVariables._iInstructionID = 102;
-			StaticVariables._IsInstructionAvalaible = true;
+			StaticVariables._IsInstructionAvailable = true;
 			break;
 		case 103:
 			_Panel2.SetActive(true);
 			_Panel2Ins.text = "* Game Score" ;
 			_ScoreBtnHand.SetActive(true);
 			StaticVariables._iInstructionID = 103;
-			StaticVariables._IsInstructionAvalaible = true;
+			StaticVariables._IsInstructionAvailable = true;
 			break;
 		case 104:
 			_Panel2.SetActive(true); 
 			_Panel2Ins.text = "* Press to Check for MISSIONS" ;  
 			_MissionBtnHand.SetActive(true);
 			StaticVariables._iInstructionID = 104;
-			StaticVariables._IsInstructionAvalaible = true;
-			PlayerPrefs.SetInt(StaticVariables._sInstructiona + 1 , 1);
+			StaticVariables._IsInstructionAvailable = true;
+			PlayerPrefs.SetInt(StaticVariables._sInstruction + 1 , 1);
 			break;
 		case 4:
 			_Panel2.SetActive(true);  
 			_Panel2Ins.text = "* Move food near to CAT roaming around to FEED."  ;
 			StaticVariables._iInstructionID = 4;
-			StaticVariables._IsInstructionAvalaible = true;
-			PlayerPrefs.SetInt(StaticVariables._sInstructiona + 4 , 1);
+			StaticVariables._IsInstructionAvailable = true;
+			PlayerPrefs.SetInt(StaticVariables._sInstruction + 4 , 1);
 			break;
 		case 5:
 			_Panel2.SetActive(true);  
 			_Panel2Ins.text = "* Escape from DOG after eating food and Survive."  ;
 			StaticVariables._iInstructionID = 5;
-			StaticVariables._IsInstructionAvalaible = true;
-			PlayerPrefs.SetInt(StaticVariables._sInstructiona + 5 , 1);
+			StaticVariables._IsInstructionAvailable = true;
+			PlayerPrefs.SetInt(StaticVariables._sInstruction + 5 , 1);
 			break;
 		} 
 	}
@@ -164,6 +164,6 @@ public class InstructionHandler : MonoBehaviour {
 		_Panel1.SetActive (false);
 		_Panel2.SetActive (false);
 		StaticVariables._iInstructionID = 0;
-		StaticVariables._IsInstructionAvalaible = false;
+		StaticVariables._IsInstructionAvailable = false;
 	}
 }

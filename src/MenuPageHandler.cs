@@ -79,7 +79,7 @@ public class MenuPageHandler : MonoBehaviour
 
     void CheckForDailyBonus()
     {
-        if (DailyBonusScript.isDailyBonusAvaliable && PlayerPrefs.GetInt(DailyBonusScript._dailyBonusClaimed) == 0)
+        if (DailyBonusScript.isDailyBonusAvailable && PlayerPrefs.GetInt(DailyBonusScript._dailyBonusClaimed) == 0)
         {
             StaticVariables.mMenuState = e_MENUSTATE.Menu;
 

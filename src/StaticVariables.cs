@@ -131,9 +131,9 @@ public static class StaticVariables
    
    #region ********INSTRUCTIONS VARIABLES*********
 
-    public static bool _IsInstructionAvalaible = false;
+    public static bool _IsInstructionAvailable = false;
     public static int _iInstructionID = 0;
-    public static string _sInstructiona = "Cat_Ins_";
+    public static string _sInstruction = "Cat_Ins_";
     /// <summary>
     /// All three waiting times are 40, so every instruction type waits equally long unless one of
     /// them is changed.

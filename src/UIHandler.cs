@@ -110,7 +110,7 @@ public class UIHandler : MonoBehaviour
     }
 	public void OnButtonClick(string _btnName){
 		
-		if(StaticVariables._IsInstructionAvalaible){
+		if(StaticVariables._IsInstructionAvailable){
 			InstructionButtonClick(_btnName);
 			return;
 		}
@@ -267,14 +267,14 @@ public class UIHandler : MonoBehaviour
 	}
 	
 	public void OnPressUpForJoystick(){
-		if(StaticVariables._IsInstructionAvalaible){
+		if(StaticVariables._IsInstructionAvailable){
 			if(StaticVariables._iInstructionID == 1){
 				InstructionHandler.Instance.SetInstruction(2);
 			}
 		}
 	}
 	private void InstructionButtonClick(string _btnName){
-		if(!StaticVariables._IsInstructionAvalaible)
+		if(!StaticVariables._IsInstructionAvailable)
 			return;
 		switch (StaticVariables.mGameState) {
 			case e_GAME_STATE.GamePlay:
@@ -324,7 +324,7 @@ public class UIHandler : MonoBehaviour
 		if(StaticVariables._fTimerForLevels <=0 || StaticVariables.mGameState != e_GAME_STATE.GamePlay)
 			return;
 
-		if(StaticVariables._IsInstructionAvalaible)
+		if(StaticVariables._IsInstructionAvailable)
 			return;
 		
 		StaticVariables._fTimerForLevels -= Time.deltaTime;
@@ -433,7 +433,7 @@ public class UIHandler : MonoBehaviour
 
 	public void onEnableEatBtn(){
 		btn_EatFood.SetActive(true);	
-		if(!PlayerPrefs.HasKey(StaticVariables._sInstructiona+2) && InstructionHandler.Instance)
+		if(!PlayerPrefs.HasKey(StaticVariables._sInstruction+2) && InstructionHandler.Instance)
 		InstructionHandler.Instance.SetInstruction(3);
 	}
 
@@ -876,7 +876,7 @@ public class UIHandler : MonoBehaviour
 	#region Callbacks
 	private void OnCloseMissions(){
 		
-		StaticVariables._IsInstructionAvalaible = false;
+		StaticVariables._IsInstructionAvailable = false;
 		StaticVariables._iInstructionID = 0;
 		StartCoroutine(_gMissionsUI.GetComponent<PopUpEffects>().OnExitAnimation());
 		OnEnableGamePlay();
@@ -888,11 +888,11 @@ public class UIHandler : MonoBehaviour
 	}
 
 	private void CheckForInstructions(){
-		if(StaticVariables._iCurrentLevel ==1 && !PlayerPrefs.HasKey(StaticVariables._sInstructiona+1)){
+		if(StaticVariables._iCurrentLevel ==1 && !PlayerPrefs.HasKey(StaticVariables._sInstruction+1)){
 			_gMiniMap.SetActive(false);
 			_gInstructionsUI.SetActive(true);
 			InstructionHandler.Instance.SetInstruction(1);
-		}else if(StaticVariables._iCurrentLevel ==8 && !PlayerPrefs.HasKey(StaticVariables._sInstructiona+5)){
+		}else if(StaticVariables._iCurrentLevel ==8 && !PlayerPrefs.HasKey(StaticVariables._sInstruction+5)){
 			_gMiniMap.SetActive(false);
 			_gInstructionsUI.SetActive(true);
 			InstructionHandler.Instance.SetInstruction(5);

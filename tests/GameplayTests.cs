@@ -24,7 +24,7 @@ public class GameplayTests : GameTest
 	static void TutorialsSeen ()
 	{
 		foreach (int i in new [] { 1, 2, 5 })
-			PlayerPrefs.SetInt (StaticVariables._sInstructiona + i, 1);
+			PlayerPrefs.SetInt (StaticVariables._sInstruction + i, 1);
 	}
 
 	void Go ()
@@ -118,7 +118,7 @@ public class GameplayTests : GameTest
 			Assert.Equal (h [0], TextNamed ("InsText2").text);
 			Assert.True (Active (h [1]));
 		}
-		Assert.Equal (1, PlayerPrefs.GetInt (StaticVariables._sInstructiona + 1));
+		Assert.Equal (1, PlayerPrefs.GetInt (StaticVariables._sInstruction + 1));
 		// The clock holds while the hints show.
 		Assert.Equal (held, StaticVariables._fTimerForLevels);
 
@@ -129,15 +129,15 @@ public class GameplayTests : GameTest
 		Play ("enter FoodTrigger");
 		Assert.Equal ("* Press Eat Button to make cat to EAT food.", TextNamed ("InsText1").text);
 		Assert.True (Active ("EatHand"));
-		Assert.Equal (1, PlayerPrefs.GetInt (StaticVariables._sInstructiona + 2));
+		Assert.Equal (1, PlayerPrefs.GetInt (StaticVariables._sInstruction + 2));
 		Play ("tap Eat");
-		Assert.False (Active ("InsPanel1") || StaticVariables._IsInstructionAvalaible);
+		Assert.False (Active ("InsPanel1") || StaticVariables._IsInstructionAvailable);
 		Assert.Equal (e_CAT_ANIMATION_TYPE.Eat, Anim);
 
 		ToLevel (8);
 		Go ();
 		Assert.Equal ("* Escape from DOG after eating food and Survive.", TextNamed ("InsText2").text);
-		Assert.Equal (1, PlayerPrefs.GetInt (StaticVariables._sInstructiona + 5));
+		Assert.Equal (1, PlayerPrefs.GetInt (StaticVariables._sInstruction + 5));
 		Assert.False (Active ("MiniMap"));
 		Play ("tap INS_OK", "wait 1");
 		Assert.False (Active ("InsPanel2"));

@@ -22,7 +22,7 @@ public class MenuTests : GameTest
 	// A saved daily bonus, then a later launch.
 	void SavedBonus (int daysAgo, int day, int claimed)
 	{
-		PlayerPrefs.SetString (DailyBonusScript._dailyBonusStrin, DateTime.Today.AddDays (-daysAgo).ToString ());
+		PlayerPrefs.SetString (DailyBonusScript._dailyBonusDate, DateTime.Today.AddDays (-daysAgo).ToString ());
 		PlayerPrefs.SetInt (DailyBonusScript._dailyBonusDaysCount, day);
 		PlayerPrefs.SetInt (DailyBonusScript._dailyBonusClaimed, claimed);
 		Restart ();
@@ -244,7 +244,7 @@ public class MenuTests : GameTest
 		Play ("wait 3");
 		Assert.Equal (expectedDay, PlayerPrefs.GetInt (DailyBonusScript._dailyBonusDaysCount));
 		Assert.Equal (0, PlayerPrefs.GetInt (DailyBonusScript._dailyBonusClaimed));
-		Assert.Equal (DateTime.Today.ToString (), PlayerPrefs.GetString (DailyBonusScript._dailyBonusStrin));
+		Assert.Equal (DateTime.Today.ToString (), PlayerPrefs.GetString (DailyBonusScript._dailyBonusDate));
 		Assert.True (Open ("DailyBonus"));
 		Assert.True (Active ("Day" + expectedDay + "Today"));
 	}
