@@ -101,7 +101,7 @@ public class AchivementHandler : MonoBehaviour
 
 	}
 
-	public void Continus3Days ()
+	public void Continuous3Days ()
 	{
 
 		ExternalInterfaceHandler.Instance.OnExternalCallFromGame (eBUTTON_CALL_STATE.SubmitAchievement, string.Empty, null, eACHIEVEMENTS_STATE.Continuos3Days, eADS_STATE.None);

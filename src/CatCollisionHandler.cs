@@ -194,7 +194,7 @@ public class CatCollisionHandler : MonoBehaviour
 						UIHandler.Instance.onEnableOpenDoor();
 				} else if (_col.gameObject.tag == "CupBoards" && !StaticVariables._bIsDogChaseLevel) {
 						_FoodTrigger = _col;
-						UIHandler.Instance.onEnableOpenCubboardBtn();
+						UIHandler.Instance.onEnableOpenCupboardBtn();
 				} else if (_col.gameObject.tag == "Fridge" && !StaticVariables._bIsDogChaseLevel) {
 						_FoodTrigger = _col;
 						UIHandler.Instance.onEnableFridgeBtn();
@@ -251,7 +251,7 @@ public class CatCollisionHandler : MonoBehaviour
 						UIHandler.Instance.OnDisableWashingMachineBtn ();
 				} else if (_col.gameObject.tag == "CupBoards") {
 						_FoodTrigger = null;
-						UIHandler.Instance.OnDisableOpenCubboardBtn ();
+						UIHandler.Instance.OnDisableOpenCupboardBtn ();
 				} else if (_col.gameObject.tag == "Fridge") {
 						_FoodTrigger = null;
 						UIHandler.Instance.OnDisableFridgeBtn ();
@@ -524,8 +524,8 @@ public class CatCollisionHandler : MonoBehaviour
 				_WaitingTimeEnableObjectID.EnableWaitingTimer();
 		}
 
-		// Cubboard open objects and score updation, behaviour, and animation 
-		public void OnOpenCubboard(){
+		// Cupboard open objects and score updation, behaviour, and animation 
+		public void OnOpenCupboard(){
 				GameObject cubBoard = _FoodTrigger.gameObject;
 				Destroy(_FoodTrigger);
 				ObjectID objectID = cubBoard.GetComponent<ObjectID>();

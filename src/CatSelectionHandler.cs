@@ -349,7 +349,7 @@ public class CatSelectionHandler : MonoBehaviour
 
         if (mCatSelectionState == e_CatSelectionState.Cat)
         {
-            _UpgradeScript.DisbaleUpgrades();
+            _UpgradeScript.DisableUpgrades();
             CheckForCatNextAndPrevVisibility();
             SetNextAndPrevButtonDisableInUpgrades(true);
 

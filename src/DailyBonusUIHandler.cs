@@ -73,7 +73,7 @@ public class DailyBonusUIHandler : MonoBehaviour
 				{
 					_totalBonusCoin += 500;
 					if (AchivementHandler.Instance) {
-						AchivementHandler.Instance.Continus3Days ();
+						AchivementHandler.Instance.Continuous3Days ();
 					}
 				}
 				break;

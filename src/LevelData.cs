@@ -43,7 +43,7 @@ public class LevelData : MonoBehaviour
     public void SetMapData()
     {
         if (MapHandler.Instance && _ObjectsForMap.Length > 0)
-            MapHandler.Instance.InitilaizeMapDatas(_ObjectsForMap);
+            MapHandler.Instance.InitializeMapDatas(_ObjectsForMap);
         else if (MapHandler.Instance)
             MapHandler.Instance.gameObject.SetActive(false);
     }

@@ -32,7 +32,7 @@ public class MapHandler : MonoBehaviour
 		}
 	}
 
-	public void InitilaizeMapDatas (GameObject[] _mapObjects)
+	public void InitializeMapDatas (GameObject[] _mapObjects)
 	{
 		foreach (GameObject _obj in _mapObjects) {
 			GameObject _marker = Instantiate (_markerTemplate);

@@ -127,7 +127,7 @@ public class UIHandler : MonoBehaviour
 					OnWashingMachineClick();
 				}
 				else if(_btnName == "Open"){
-					OnOpenCubboardClick();
+					OnOpenCupboardClick();
 				}else if(_btnName == "Bath"){
 					OnBathCatClick();
 				}else if(_btnName == "OpenFridge"){
@@ -289,7 +289,7 @@ public class UIHandler : MonoBehaviour
 				OnWashingMachineClick();
 			}
 			else if(_btnName == "Open"){
-				OnOpenCubboardClick();
+				OnOpenCupboardClick();
 			}else if(_btnName == "Bath"){
 				OnBathCatClick();
 			}else if(_btnName == "OpenFridge"){
@@ -486,16 +486,16 @@ public class UIHandler : MonoBehaviour
 
 
 	#region Cupboard
-	public void onEnableOpenCubboardBtn(){
+	public void onEnableOpenCupboardBtn(){
 		btn_OpenCupboard.SetActive(true);	
 	}
-	public void OnDisableOpenCubboardBtn(){
+	public void OnDisableOpenCupboardBtn(){
 		btn_OpenCupboard.SetActive(false);	
 	}
 
-	void OnOpenCubboardClick(){
-		OnDisableOpenCubboardBtn();
-		CatController.Instance.gameObject.GetComponent<CatCollisionHandler>().OnOpenCubboard();
+	void OnOpenCupboardClick(){
+		OnDisableOpenCupboardBtn();
+		CatController.Instance.gameObject.GetComponent<CatCollisionHandler>().OnOpenCupboard();
 	}
 	#endregion
 	

@@ -3,7 +3,7 @@
  * graphic for the upgrade base and then pops the chosen category's items in one after another.
  * EnableUpgrades records the requested category, and CheckForUpgradeToEnable runs at once if the
  * panel is already up, or 0.5 seconds later if the panel is still animating in. _EnabledStr
- * remembers which category is showing, so asking for it again does nothing. DisbaleUpgrades
+ * remembers which category is showing, so asking for it again does nothing. DisableUpgrades
  * reverses the panel animation and hides all three parents after a short delay.
  */
 using UnityEngine;
@@ -116,7 +116,7 @@ public class UpgradesHandler : MonoBehaviour
 
 			return;
 		}
-		DiableAllObjects ();
+		DisableAllObjects ();
 		_EnabledStr = _SelectedStr;
 		// Only the exact strings "Tie", "Glass" and "Hat" start an animation. Any other string
 		// still hides all parents and is stored as the enabled category.
@@ -130,7 +130,7 @@ public class UpgradesHandler : MonoBehaviour
 	}
 
 	// Disbale object selection Code 
-	public void DisbaleUpgrades ()
+	public void DisableUpgrades ()
 	{
 			// A delayed check that has not run yet is dropped, so the category is not shown.
 			if (!isVisible) {
@@ -142,7 +142,7 @@ public class UpgradesHandler : MonoBehaviour
 			isVisible = false;
 			// The parents are hidden 0.25 seconds into the 0.5-second scale-down of the upgrade
 			// base.
-			Invoke ("DiableAllObjects", 0.25f);
+			Invoke ("DisableAllObjects", 0.25f);
 			
 			iTween.ScaleTo (_UpgradeBase, iTween.Hash ("scale", Vector3.zero, "time", 0.5f, "easetype", iTween.EaseType.easeInBack));
 			iTween.ScaleTo (_titleBase, iTween.Hash ("scale", Vector3.one, "time", 0.5f, "easetype", iTween.EaseType.easeOutBack, "delay", 0.25f));
@@ -152,7 +152,7 @@ public class UpgradesHandler : MonoBehaviour
 
 	}
 
-	void DiableAllObjects ()
+	void DisableAllObjects ()
 	{
 		_HatParent.SetActive (false);
 		_GlassParent.SetActive (false);
